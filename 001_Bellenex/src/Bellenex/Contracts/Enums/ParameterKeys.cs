@@ -1,0 +1,12 @@
+namespace Bellenex.Contracts.Enums
+{
+	public enum ParameterKeys
+	{
+		/// <summary>
+		/// Used as dictionary keys in INavigationParameter.
+		/// </summary>
+		PreviousPage,
+		IdModelToLoad,
+		Data
+	}
+}

@@ -1,0 +1,53 @@
+using Bellenex.Contracts.Assets;
+using Bellenex.Contracts.Constants;
+using Bellenex.Contracts.Models;
+using Bellenex.Contracts.Parameters;
+using Bellenex.Contracts.Services.Api;
+using Bellenex.Core.Extensions;
+using Bellenex.Core.CustomViews;
+using Bellenex.Core.Services;
+using Bellenex.Core.Views;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using GALVANIX.VirtualAssistant.Api.Client;
+using GALVANIX.VirtualAssistant.Api.Models;
+using System.Windows.Input;
+using Bellenex.XForm;
+using Bellenex.XForm.Core.Models;
+using System.Threading.Tasks;
+using Bellenex.Core.ViewModels.Items;
+
+namespace Bellenex.Core.ViewModels
+{
+    /// <summary>
+    /// Page content is driven by the remote configuration entry passed to the base constructor.
+    /// </summary>
+    public sealed class ClientServicePageViewModel : DynamicPageViewModel
+    {
+        /// <summary>
+        /// Preserve keeps the parameterless constructor from being linked away, since the class is
+        /// created by reflection through the service locator.
+        /// </summary>
+        [Xamarin.Forms.Internals.Preserve]
+        public ClientServicePageViewModel() : base(Constants.RemoteConfigKeys.ClientServicePage)
+        {
+        }
+
+        private RelayCommand<string> cmdOpenPage;
+        public ICommand CmdOpenPage
+        {
+            get
+            {
+                return cmdOpenPage ?? (cmdOpenPage = new RelayCommand<string>(OpenPageAction));
+            }
+        }
+
+        /// <summary>
+        /// Awaits a completed task only, so opening a page by name has no effect.
+        /// </summary>
+        private async void OpenPageAction(string pageName)
+        {
+            await Task.FromResult(1);
+        }
+    }
+}

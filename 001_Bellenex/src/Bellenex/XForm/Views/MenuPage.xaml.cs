@@ -1,0 +1,59 @@
+using System.Linq;
+using Bellenex.Core.Extensions;
+using Bellenex.Contracts.Constants;
+using Bellenex.XForm.Controls;
+using Prism.Commands;
+using Xamarin.Forms;
+
+namespace Bellenex.XForm.Views
+{
+    public partial class MenuPage : ExtContentPage, Core.Views.IMenuPage
+    {
+        private bool _isLocked;
+
+        [Xamarin.Forms.Internals.Preserve]
+        public MenuPage()
+        {
+            InitializeComponent();
+
+            // Runs once during construction, so a later change to the remote setting neither adds
+            // nor removes the toolbar entry.
+            CheckFeedback();
+        }
+
+        private void CheckFeedback()
+        {
+            // Throws if no Boolean entry exists, because FirstOrDefault yields null, or if the
+            // value is not "true" or "false" text.
+            var isFeedback =
+                bool.Parse(
+                    App.Settings.RemoteConfigs.GetRemoteConfig(Constants.RemoteConfigKeys.AppFeedbackEnabled)
+                        .Values.Where(conf => conf.Type == GALVANIX.VirtualAssistant.Api.Models.RemoteConfigType.Boolean)
+                        .FirstOrDefault()
+                        .Value);
+
+            if (isFeedback)
+            {
+                var toolbarItem = new ToolbarItem()
+                {
+                    Command = new DelegateCommand(AppFeedback),
+                    Priority = 10,
+                    Order = ToolbarItemOrder.Secondary,
+                    Text = "Feedback"
+                };
+                ToolbarItems.Add(toolbarItem);
+            }
+        }
+
+        private void AppFeedback()
+        {
+            // The flag is cleared as soon as the call returns, so it only blocks a call made while
+            // that call is still running.
+            if (_isLocked)
+                return;
+            _isLocked = true;
+            FeedbackService.ShowFeedbackComposeViewWithGeneratedScreenshot();
+            _isLocked = false;
+        }
+    }
+}

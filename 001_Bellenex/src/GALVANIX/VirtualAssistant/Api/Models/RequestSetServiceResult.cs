@@ -1,0 +1,34 @@
+using Microsoft.Rest;
+using Newtonsoft.Json.Linq;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace GALVANIX.VirtualAssistant.Api.Models
+{
+	public class RequestSetServiceResult : BaseServiceResult
+	{
+		public RequestSetServiceResult()
+		{
+			Values = new LazyList<Request>();
+		}
+		public IList<Request> Values { get; set; }
+		public override void DeserializeJson(JToken inputObject)
+		{
+			base.DeserializeJson(inputObject);
+			if (inputObject != null && inputObject.Type != JTokenType.Null)
+			{
+				JToken valuesArray = inputObject["Values"];
+				if (valuesArray != null && valuesArray.Type != JTokenType.Null)
+				{
+					// Appended in server order; repeated calls duplicate entries.
+					foreach (JToken valuesValue in ((JArray)valuesArray))
+					{
+						Request requestInstance = new Request();
+						requestInstance.DeserializeJson(valuesValue);
+						Values.Add(requestInstance);
+					}
+				}
+			}
+		}
+	}
+}
