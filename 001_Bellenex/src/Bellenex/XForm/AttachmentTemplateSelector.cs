@@ -10,7 +10,7 @@ namespace Bellenex.XForm
 	/// Chooses the image layout only for .jpg, .jpeg, .gif and .png attachments, matched
 	/// case-insensitively; every other named file gets the generic layout.
 	/// </summary>
-	public class AttachmentTemplateSelector : DataTemplateSelector
+	public class AttachmentTemplateSelector : Xamarin.Forms.DataTemplateSelector
 	{
 		public DataTemplate DefaultTemplate { get; }
 		public DataTemplate ImageTemplate { get; }

@@ -1,6 +1,6 @@
 using Bellenex.Core.Services;
 using Bellenex.XForm.DataServices;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Bellenex.XForm
 {

@@ -105,7 +105,7 @@ namespace Bellenex.Core.ViewModels
                 XForm.App.Settings.UserId = result.Value.UserId;
                 XForm.App.Settings.User = result.Value;
 
-                var serviceLogin = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ILoginService>();
+                var serviceLogin = CommonServiceLocator.ServiceLocator.Current.GetInstance<ILoginService>();
                 serviceLogin.SaveAccount(result.Value);
 
                 XForm.App.Settings.DateRemoteConfig = result.Value.CreationDate;
@@ -128,7 +128,7 @@ namespace Bellenex.Core.ViewModels
                 case "French": locale = new System.Globalization.CultureInfo("fr"); break;
                 default: locale = new System.Globalization.CultureInfo("en"); break;
             }
-            Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<Bellenex.Core.Services.ILocalizationService>().SetLocale(locale);
+            CommonServiceLocator.ServiceLocator.Current.GetInstance<Bellenex.Core.Services.ILocalizationService>().SetLocale(locale);
         }
 
         /// <summary>

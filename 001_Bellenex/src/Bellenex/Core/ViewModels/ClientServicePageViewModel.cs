@@ -1,21 +1,13 @@
-using Bellenex.Contracts.Assets;
-using Bellenex.Contracts.Constants;
 using Bellenex.Contracts.Models;
-using Bellenex.Contracts.Parameters;
-using Bellenex.Contracts.Services.Api;
 using Bellenex.Core.Extensions;
-using Bellenex.Core.CustomViews;
 using Bellenex.Core.Services;
 using Bellenex.Core.Views;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using GALVANIX.VirtualAssistant.Api.Client;
 using GALVANIX.VirtualAssistant.Api.Models;
 using System.Windows.Input;
 using Bellenex.XForm;
-using Bellenex.XForm.Core.Models;
 using System.Threading.Tasks;
-using Bellenex.Core.ViewModels.Items;
 
 namespace Bellenex.Core.ViewModels
 {

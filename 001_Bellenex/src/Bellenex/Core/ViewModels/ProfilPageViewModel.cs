@@ -4,7 +4,7 @@ using Bellenex.Core.Services;
 using Bellenex.XForm;
 using GalaSoft.MvvmLight.Ioc;
 using GALVANIX.VirtualAssistant.Api.Parameters;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Prism.Commands;
 using System.Globalization;
 using GalaSoft.MvvmLight;

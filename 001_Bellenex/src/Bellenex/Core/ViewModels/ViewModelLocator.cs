@@ -1,7 +1,6 @@
-using Bellenex.Contracts.Services;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Bellenex.Core.Services;
 using Bellenex.XForm;
 using Xamarin.Forms;

@@ -3,7 +3,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Bellenex.Core.Services;
 using Bellenex.XForm.Helpers;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Newtonsoft.Json;
 
 namespace Bellenex.XForm.DataServices

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Bellenex.Core.Services;
 using GalaSoft.MvvmLight.Views;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

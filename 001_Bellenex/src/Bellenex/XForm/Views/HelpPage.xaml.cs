@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Prism.Navigation;
 using Prism.Commands;
 
 namespace Bellenex.XForm.Views

@@ -1,6 +1,7 @@
+using System;
 using System.Linq;
+using Bellenex.Core.Models;
 using Bellenex.Core.Extensions;
-using Bellenex.Contracts.Constants;
 using Bellenex.XForm.Controls;
 using Prism.Commands;
 using Xamarin.Forms;
@@ -54,6 +55,18 @@ namespace Bellenex.XForm.Views
             _isLocked = true;
             FeedbackService.ShowFeedbackComposeViewWithGeneratedScreenshot();
             _isLocked = false;
+        }
+
+        /// <summary>
+        /// Opens the chosen entry's page in the detail and closes the menu.
+        /// </summary>
+        private void MenuList_OnItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            if (e.Item is MenuPageItem item && Application.Current.MainPage is MasterDetailPage mainPage)
+            {
+                mainPage.Detail = new NavigationPage((Page)Activator.CreateInstance(item.TargetType));
+                mainPage.IsPresented = false;
+            }
         }
     }
 }

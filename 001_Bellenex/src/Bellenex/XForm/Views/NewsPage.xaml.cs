@@ -1,6 +1,5 @@
 using Bellenex.Core.ViewModels;
 using Xamarin.Forms;
-using Bellenex.Core.Constants;
 
 namespace Bellenex.XForm.Views
 {

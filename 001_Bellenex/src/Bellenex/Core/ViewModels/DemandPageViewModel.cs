@@ -1,0 +1,6 @@
+namespace Bellenex.Core.ViewModels
+{
+    public sealed class DemandPageViewModel : ViewModelBaseExt
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+
+namespace Bellenex.XForm.Helpers
+{
+    public static class HelperJson
+    {
+        public static string Serialize(object value)
+        {
+            return JsonConvert.SerializeObject(value);
+        }
+
+        /// <summary>
+        /// An empty string gives default(T).
+        /// </summary>
+        public static T Deserialize<T>(string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json);
+        }
+    }
+}

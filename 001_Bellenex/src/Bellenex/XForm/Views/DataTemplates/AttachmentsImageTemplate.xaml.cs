@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Bellenex.XForm.Views.DataTemplates
+{
+    public partial class AttachmentsImageTemplate : ContentView
+    {
+        public AttachmentsImageTemplate()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for Xamarin.Forms.Maps.Position (Xamarin.Forms.Maps, not served here): a latitude and
+// longitude pair.
+namespace Xamarin.Forms.Maps
+{
+    public struct Position
+    {
+        public Position(double latitude, double longitude)
+        {
+            Latitude = latitude;
+            Longitude = longitude;
+        }
+
+        public double Latitude { get; }
+
+        public double Longitude { get; }
+    }
+}
