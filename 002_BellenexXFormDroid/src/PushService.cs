@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Content;
-using Android.Media;
 using Android.OS;
 using Android.Util;
 using Bellenex.Core.Models;
@@ -33,7 +32,7 @@ namespace Bellenex.XForm.Droid
             stackBuilder.AddNextIntent (intent);
             var pendingIntent =
                 stackBuilder.GetPendingIntent(intentId, (int)PendingIntentFlags.UpdateCurrent);
-            var builder = new Notification.Builder(this)
+            var builder = new Android.App.Notification.Builder(this)
                     .SetContentTitle(title)
                     .SetContentText(msg)
                     .SetContentIntent(pendingIntent)

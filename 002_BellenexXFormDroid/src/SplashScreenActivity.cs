@@ -9,7 +9,6 @@ using Android.Content.PM;
 using Android.Views;
 using FFImageLoading.Forms.Droid;
 using System;
-using Android.Animation;
 
 namespace Bellenex.XForm.Droid
 {
@@ -40,7 +39,7 @@ namespace Bellenex.XForm.Droid
             base.OnCreate(bundle);
 
             // Captured before any view is set, so this can be null; the rationale Snackbar below
-            // is anchored to it.
+            // then falls back to the content view.
             _layout = Window.CurrentFocus;
             CachedImageRenderer.Init();
             CheckApplicationPermissions();
@@ -75,7 +74,7 @@ namespace Bellenex.XForm.Droid
                 // request then waits for the user to tap OK.
                 if (ActivityCompat.ShouldShowRequestPermissionRationale(this, permission))
                 {
-                    Snackbar.Make(_layout, prompt, Snackbar.LengthIndefinite)
+                    Snackbar.Make(_layout ?? FindViewById(Android.Resource.Id.Content), prompt, Snackbar.LengthIndefinite)
                         .SetAction("OK", v => ActivityCompat.RequestPermissions(this, permissions, RequestCode))
                         .Show();
                 }

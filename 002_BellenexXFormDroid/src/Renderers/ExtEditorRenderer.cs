@@ -1,10 +1,8 @@
 using Android.Content;
-using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Bellenex.XForm.Controls;
 using Bellenex.XForm.Droid.Renderers;
-using Android.Text.Method;
 
 [assembly: ExportRenderer(typeof(ExtEditor), typeof(ExtEditorRenderer))]
 namespace Bellenex.XForm.Droid.Renderers

@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Bellenex.XForm.Controls;
@@ -7,10 +6,7 @@ using Bellenex.XForm.Droid.Renderers;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.PlatformConfiguration;
 using Android.Text;
-using Android.Text.Method;
-using Android.Text.Util;
 using Android.Views;
-using Android.Text.Style;
 
 [assembly: ExportRenderer(typeof(ExtEntry), typeof(ExtEntryRenderer))]
 namespace Bellenex.XForm.Droid.Renderers

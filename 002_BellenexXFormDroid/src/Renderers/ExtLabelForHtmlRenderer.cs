@@ -5,11 +5,9 @@ using Android.Text;
 using Android.Views;
 using Bellenex.XForm.Controls;
 using Bellenex.XForm.Droid.Renderers;
-using Bellenex.XForm.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ALabel = Android.Widget.TextView;
-using Android.Graphics.Drawables;
 
 [assembly: ExportRenderer(typeof(ExtLabelForHtml), typeof(ExtLabelForHtmlRenderer))]
 namespace Bellenex.XForm.Droid.Renderers

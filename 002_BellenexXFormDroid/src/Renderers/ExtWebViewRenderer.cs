@@ -5,11 +5,9 @@ using Android.Text;
 using Android.Views;
 using Bellenex.XForm.Controls;
 using Bellenex.XForm.Droid.Renderers;
-using Bellenex.XForm.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ALabel = Android.Widget.TextView;
-using Android.Graphics.Drawables;
 using Android.Webkit;
 
 [assembly: ExportRenderer(typeof(ExtWebView), typeof(ExtWebViewRenderer))]

@@ -1,9 +1,7 @@
 using Android.Text;
-using Android.Text.Style;
 using Java.Lang;
 using Org.Xml.Sax;
 using System.Linq;
-using Android.Text.Util;
 
 namespace Bellenex.XForm.Droid.Renderers
 {

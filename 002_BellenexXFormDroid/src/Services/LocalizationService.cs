@@ -3,7 +3,6 @@ using System.Globalization;
 using Android.App;
 using Android.Content.Res;
 using Bellenex.Core.Services;
-using Plugin.CurrentActivity;
 
 namespace Bellenex.XForm.Droid.Services
 {

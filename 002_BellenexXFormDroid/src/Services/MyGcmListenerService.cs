@@ -4,7 +4,6 @@ using Android.Gms.Gcm;
 using Android.OS;
 using Android.Util;
 using Android.Views;
-using Plugin.CurrentActivity;
 using System;
 using System.Linq;
 using Bellenex.XForm.Droid;
@@ -46,12 +45,12 @@ namespace Bellenex.XForm.Droid.Services
                     {
                         // The payload is "ticks:ids"; the leading UTC ticks make each send
                         // distinct even when the ids repeat.
-                        Xamarin.Forms.MessagingCenter.Send(App.Current, Constants.Messages.IncomingPayloadReceivedInternal, DateTime.UtcNow.Ticks + ":" + ids);
+                        Xamarin.Forms.MessagingCenter.Send(App.Current, Messages.IncomingPayloadReceivedInternal, DateTime.UtcNow.Ticks + ":" + ids);
                     });
                 }
                 catch (Exception ex)
                 {
-                    Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<Core.Services.IServiceLog>().LogInsight(ex.ToString());
+                    CommonServiceLocator.ServiceLocator.Current.GetInstance<Core.Services.IServiceLog>().LogInsight(ex.ToString());
 
                 }
             }

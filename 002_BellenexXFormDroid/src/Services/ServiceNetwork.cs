@@ -25,7 +25,7 @@ namespace Bellenex.XForm.Droid.Services
                 // A connected network is not enough: the API host must also reply.
                 if (Connectivity?.ActiveNetworkInfo?.IsConnected == true)
                 {
-                    var url = "http://emea.api.virtualassistant.example/v2";
+                    var url = App.Settings.ApiUrl;
                     // Creating the HttpWebRequest
                     var request = WebRequest.Create(url) as HttpWebRequest;
                     // 2.5 seconds; a slower reply, an error status or any other failure counts as

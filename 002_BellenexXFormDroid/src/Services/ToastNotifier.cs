@@ -5,6 +5,7 @@ using Android.Widget;
 using Bellenex.Core.Services;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Bellenex.XForm.Droid.Services.ToastNotifier))]
 namespace Bellenex.XForm.Droid.Services
 {
     public class ToastNotifier : IToastNotifier

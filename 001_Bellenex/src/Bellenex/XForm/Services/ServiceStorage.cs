@@ -10,7 +10,7 @@ namespace Bellenex.XForm.Services
     /// </summary>
     public class ServiceStorage : IServiceStorage
     {
-        private static string Folder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellenex");
+        private static string Folder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Bellenex");
 
         private static string FileOf(string key) => Path.Combine(Folder, key + ".json");
 
