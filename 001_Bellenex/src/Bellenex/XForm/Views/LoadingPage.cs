@@ -34,6 +34,8 @@ namespace Bellenex.XForm.Views
             }
 
             App.Settings.RemoteConfigs = result.Values.ToList();
+            // The demand list loads now and follows the pushes from then on.
+            _ = App.Locator.PersonnalAssistance;
             Application.Current.MainPage = new MasterDetailPage
             {
                 Master = new MenuPage(),
