@@ -69,25 +69,30 @@ namespace Bellenex.Core.Models
                 // Dates equal to or later than now yield an empty string.
                 if (DateMessage < now)
 	            {
+                    // Days are compared in local time, the time that is shown.
+                    var culture = App.CurrentCulture;
+                    var day = DateMessage.ToLocalTime().Date;
+                    var today = now.ToLocalTime().Date;
+                    var time = DateMessage.ToLocalTime().ToString("t", culture);
+
                     // Shows a pretty date only when the message is under a day old and falls on
-                    // the same day of the month.
-                    if ((now - DateMessage).Days < 1 && now.Day == DateMessage.Day)
+                    // the same day.
+                    if ((now - DateMessage).Days < 1 && today == day)
                     {
                         result = StringExtensions.GetPrettyDate(DateMessage);
                     }
-                    else if (now.Day == DateMessage.Day + 1)
+                    else if (today.AddDays(-1) == day)
                     {
-                        result = AppResources.PrettyDate_PreviousDay + " " + DateMessage.ToLocalTime().ToString("t");
+                        result = AppResources.PrettyDate_PreviousDay + " " + time;
                     }
-                    else if (App.CurrentCulture.Calendar.GetWeekOfYear(DateMessage, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday) == App.CurrentCulture.Calendar.GetWeekOfYear(now, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday))
+                    else if ((today - day).Days < 7 && culture.Calendar.GetWeekOfYear(day, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday) == culture.Calendar.GetWeekOfYear(today, CalendarWeekRule.FirstFullWeek, DayOfWeek.Monday))
                     {
-                        result = App.CurrentCulture.DateTimeFormat.GetDayName(DateMessage.DayOfWeek).UppercaseFirst() + " " + DateMessage.ToLocalTime().ToString("t");
+                        result = culture.DateTimeFormat.GetDayName(day.DayOfWeek).UppercaseFirst() + " " + time;
                     }
                     else
                     {
-                        // The "M" pattern gives month and day, e.g. "March 5" in English. The day
-                        // uses DateMessage as stored, while the time is converted to local time.
-                        result = DateMessage.ToString("M", App.CurrentCulture) + " " + DateMessage.ToLocalTime().ToString("t", App.CurrentCulture);
+                        // The "M" pattern gives month and day, e.g. "March 5" in English.
+                        result = day.ToString("M", culture) + " " + time;
                     }
                 }
                 
