@@ -7,6 +7,9 @@ using GalaSoft.MvvmLight.Command;
 using GALVANIX.VirtualAssistant.Api.Models;
 using System.Windows.Input;
 using Bellenex.XForm;
+using Bellenex.XForm.Views;
+using System;
+using Xamarin.Forms;
 using System.Threading.Tasks;
 
 namespace Bellenex.Core.ViewModels
@@ -35,11 +38,12 @@ namespace Bellenex.Core.ViewModels
         }
 
         /// <summary>
-        /// Awaits a completed task only, so opening a page by name has no effect.
+        /// Pushes a new instance of the page of that name, e.g. "HelpPage".
         /// </summary>
         private async void OpenPageAction(string pageName)
         {
-            await Task.FromResult(1);
+            var pageType = typeof(HelpPage).Assembly.GetType(typeof(HelpPage).Namespace + "." + pageName);
+            await ServiceNavigation.PushAsync((Page)Activator.CreateInstance(pageType));
         }
     }
 }

@@ -275,8 +275,9 @@ namespace Bellenex.Core.ViewModels
                 UserId = App.Settings.UserId
             });
 
-            // A failed call and a refusal from the server show the same message.
-            if (!result.IsSuccess)
+            // A failed call and a refusal from the server show the same message; offline, the
+            // result is null.
+            if (result == null || !result.IsSuccess)
             {
                 await ServiceDialog.ShowMessage(AppResources.CheckSettings, AppResources.Error);
             }
@@ -329,7 +330,7 @@ namespace Bellenex.Core.ViewModels
                 Language = preferedLanguage
             });
 
-            if (!result.IsSuccess)
+            if (result == null || !result.IsSuccess)
             {
                 await ServiceDialog.ShowMessage(AppResources.CheckSettings, AppResources.Error);
             }
