@@ -30,6 +30,8 @@ namespace Bellenex.Tests
             Phone.Reset();
             SimpleIoc.Default.Reset();
             App.Settings.Clean();
+            // A new process has no token yet.
+            App.DeviceToken = null;
             // View models of earlier sessions must not answer this one's messages.
             GC.Collect();
             GC.WaitForPendingFinalizers();

@@ -38,8 +38,7 @@ namespace Bellenex.XForm.Droid.Services
             catch (Exception)
             {
                 string text = "Failed to get a GCM registration token";
-                // Show is never called on this toast, so nothing appears.
-                Toast.MakeText(this, text, ToastLength.Long);
+                Toast.MakeText(this, text, ToastLength.Long).Show();
                 return;
             }
         }
