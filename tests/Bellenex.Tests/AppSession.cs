@@ -79,11 +79,13 @@ namespace Bellenex.Tests
         }
 
         /// <summary>
-        /// Ends the app's process as the device would, keeping its data; Launch starts it again.
+        /// Ends the app's process as the device would, keeping its data and the app installed; Launch
+        /// starts it again.
         /// </summary>
         public AppSession Kill()
         {
             Phone.Reset();
+            Phone.Install(typeof(SplashScreenActivity).Assembly);
             SimpleIoc.Default.Reset();
             return this;
         }

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AndroidStandIn;
+using Bellenex.Contracts.DataServices;
+using Bellenex.XForm;
+using Bellenex.XForm.AppSettings;
+using CommonServiceLocator;
+using GALVANIX.VirtualAssistant.Api.Parameters;
+using Xunit;
+
+namespace Bellenex.Tests.Push
+{
+    public class PayloadTests
+    {
+        private static readonly Guid Seeded = new Guid("c7d4a9e2-81f3-4b6c-9a05-e3b2f6d4c871");
+
+        private static IEnumerable<Guid> DemandIds => App.Locator.PersonnalAssistance.Demands.Select(d => d.IdDemand);
+
+        private static void Deliver(string message, Guid id)
+        {
+            Phone.DeliverGcmMessage("/topics/user", new Dictionary<string, string> { ["message"] = message, ["ids"] = id.ToString() });
+            Phone.RunUntilIdle();
+        }
+
+        [Fact]
+        public void GcmMessage_InTheForegroundThenInTheBackground_ToastsOrNotifiesAndKeepsTheListSortedAndSaved()
+        {
+            using (var session = new AppSession().Launch())
+            {
+                AppSession.SignIn();
+                var created = Phone.Invoke(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
+                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" }));
+                Phone.RunUntilIdle();
+                var newer = created.Result.Value.RequestId;
+
+                Deliver("Your table is booked", Seeded);
+                Assert.True(Phone.Toasts.Single(t => t.Text == "Your table is booked").Shown);
+                Assert.Empty(Phone.Notifications);
+                Assert.Equal(new[] { Seeded }, DemandIds);
+
+                Phone.PressHome();
+                Deliver("Your taxi is booked", newer);
+                Assert.Equal("Your taxi is booked", Phone.Tray.Values.Single().Text);
+                Assert.Single(Phone.Toasts);
+                Assert.Equal(new[] { newer, Seeded }, DemandIds);
+
+                session.Kill().Launch();
+                Assert.Equal(new[] { newer, Seeded }, DemandIds);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public void GcmMessage_WhileTheAppIsNotRunning_NotifiesAndQueuesTheIdOnceUntilTheListLoads()
+        {
+            using (var session = new AppSession().Launch())
+            {
+                AppSession.SignIn();
+                session.Kill();
+
+                Deliver("ExtendedObject", Seeded);
+                Deliver("ExtendedObject", Seeded);
+
+                var notification = Phone.Tray.Values.Single();
+                Assert.Equal(App.Settings.AssistantName, notification.Title);
+                Assert.Equal(AppResources.GcmListenerService_NewMessage, notification.Text);
+                Assert.Equal(new[] { Seeded.ToString() }, new Settings().PendingPayloads);
+
+                session.Launch();
+                Assert.Equal(new[] { Seeded }, DemandIds);
+                Assert.Empty(new Settings().PendingPayloads);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+    }
+}
