@@ -134,7 +134,7 @@ namespace Bellenex.XForm.Droid
                     };
 
                     var uiIntent = new Intent(this, typeof(MainActivity))
-                                .PutExtra("page", message)
+                                .PutExtra("payload", message)
                                 .PutExtra("id", Convert.ToInt32(intent.GetStringExtra("Identifiant")));
 
                     // Always id 0, so each new push replaces the previous notification.

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Android.Content;
 using AndroidStandIn;
 using Bellenex.Contracts.DataServices;
+using Bellenex.Core.Models;
 using Bellenex.XForm;
 using Bellenex.XForm.AppSettings;
+using Bellenex.XForm.Droid;
+using Bellenex.XForm.Helpers;
 using CommonServiceLocator;
 using GALVANIX.VirtualAssistant.Api.Parameters;
 using Xunit;
@@ -16,6 +20,8 @@ namespace Bellenex.Tests.Push
         private static readonly Guid Seeded = new Guid("c7d4a9e2-81f3-4b6c-9a05-e3b2f6d4c871");
 
         private static IEnumerable<Guid> DemandIds => App.Locator.PersonnalAssistance.Demands.Select(d => d.IdDemand);
+
+        private static string Payload(string code, Guid id) => HelperJson.Serialize(new NotificationPush { Code = code, Id = id });
 
         private static void Deliver(string message, Guid id)
         {
@@ -70,6 +76,35 @@ namespace Bellenex.Tests.Push
                 session.Launch();
                 Assert.Equal(new[] { Seeded }, DemandIds);
                 Assert.Empty(new Settings().PendingPayloads);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public void LegacyPush_RegistrationAndMessage_StoreTheTokenAndNotifyWithThePayloadUnderAWakeLock()
+        {
+            using (new AppSession().Launch())
+            {
+                AppSession.SignIn();
+                var payload = Payload("Your table is booked", Seeded);
+
+                var held = Phone.Invoke(() =>
+                {
+                    PushService.RunIntentInService(Phone.AppContext, new Intent("com.google.android.c2dm.intent.REGISTRATION").PutExtra("registration_id", "legacy-token"));
+                    PushService.RunIntentInService(Phone.AppContext, new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("Code", payload));
+                    return Phone.WakeLocks.Single().Count;
+                });
+
+                Assert.Equal(2, held);
+                Assert.Equal(0, Phone.WakeLocks.Single().Count);
+                Assert.Equal("legacy-token", App.DeviceToken);
+                var notification = Phone.Tray.Values.Single();
+                Assert.Equal("Your table is booked", notification.Text);
+                Assert.Equal(payload, notification.Intents.Last().Extras["payload"]);
+
+                notification.Tap();
+                Phone.RunUntilIdle();
+                Assert.Equal(new[] { Seeded }, DemandIds);
                 Assert.Empty(Phone.Crashes);
             }
         }
