@@ -140,11 +140,17 @@ namespace Bellenex.XForm.Droid
         {
             IsRunning = true;
 
-            // Runs on every resume, not only on launch, so the same intent payload is handed to
-            // the app again each time the activity resumes unless the intent changes.
+            // Runs on every resume; the payload is taken off the intent once handed to the app.
             ProcessNotificationPayload();
 
             base.OnResume();
+        }
+
+        // The running activity gets a new intent (single task); it replaces the old one.
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
         }
 
         async void ProcessNotificationPayload()
@@ -154,6 +160,7 @@ namespace Bellenex.XForm.Droid
                 if (Intent.Extras.ContainsKey("payload"))
                 {
                     var payload = Intent.Extras.GetString("payload");
+                    Intent.RemoveExtra("payload");
                     App.Current.OnIncomingPayload(payload);
                 }
             }

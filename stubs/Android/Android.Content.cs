@@ -80,6 +80,7 @@ namespace Android.Content
         public Intent PutExtra(string name, long value) => Put(name, value);
         public Intent PutExtra(string name, string[] value) => Put(name, value);
         public string GetStringExtra(string name) => ExtraMap != null && ExtraMap.TryGetValue(name, out var value) ? value as string : null;
+        public void RemoveExtra(string name) => ExtraMap?.Remove(name);
 
         public Intent SetType(string type)
         {

@@ -11,6 +11,7 @@ using Bellenex.XForm.Droid;
 using Bellenex.XForm.Helpers;
 using CommonServiceLocator;
 using GALVANIX.VirtualAssistant.Api.Parameters;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Bellenex.Tests.Push
@@ -104,6 +105,31 @@ namespace Bellenex.Tests.Push
 
                 notification.Tap();
                 Phone.RunUntilIdle();
+                Assert.Equal(new[] { Seeded }, DemandIds);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public void Payload_OfAnIntent_IsHandedOnceAndANewIntentReplacesIt()
+        {
+            using (new AppSession().Launch())
+            {
+                AppSession.SignIn();
+                var handed = new List<string>();
+                MessagingCenter.Subscribe<App, string>(handed, Messages.IncomingPayloadReceived, (app, payload) => handed.Add(payload));
+                string first = Payload("Booked", Seeded), second = Payload("Changed", Seeded);
+
+                Phone.StartActivity(new Intent(Phone.AppContext, typeof(MainActivity)).PutExtra("payload", first));
+                Phone.RunUntilIdle();
+                Phone.PressHome();
+                Phone.Launch();
+                Phone.RunUntilIdle();
+                Phone.StartActivity(new Intent(Phone.AppContext, typeof(MainActivity)).PutExtra("payload", second));
+                Phone.RunUntilIdle();
+
+                MessagingCenter.Unsubscribe<App, string>(handed, Messages.IncomingPayloadReceived);
+                Assert.Equal(new[] { first, second }, handed);
                 Assert.Equal(new[] { Seeded }, DemandIds);
                 Assert.Empty(Phone.Crashes);
             }
