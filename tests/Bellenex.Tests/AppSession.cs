@@ -30,6 +30,8 @@ namespace Bellenex.Tests
             Phone.Reset();
             SimpleIoc.Default.Reset();
             App.Settings.Clean();
+            // A new process has no token yet.
+            App.DeviceToken = null;
             // View models of earlier sessions must not answer this one's messages.
             GC.Collect();
             GC.WaitForPendingFinalizers();
@@ -77,11 +79,13 @@ namespace Bellenex.Tests
         }
 
         /// <summary>
-        /// Ends the app's process as the device would, keeping its data; Launch starts it again.
+        /// Ends the app's process as the device would, keeping its data and the app installed; Launch
+        /// starts it again.
         /// </summary>
         public AppSession Kill()
         {
             Phone.Reset();
+            Phone.Install(typeof(SplashScreenActivity).Assembly);
             SimpleIoc.Default.Reset();
             return this;
         }
