@@ -13,7 +13,7 @@ using CommonServiceLocator;
 using Xamarin.Forms;
 using Xunit;
 
-namespace Bellenex.Tests.Messages
+namespace Bellenex.Tests.MessageList
 {
     /// <summary>
     /// The message list of a demand as the app's templates, converters and models show it.
