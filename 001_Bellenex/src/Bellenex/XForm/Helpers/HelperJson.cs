@@ -14,7 +14,7 @@ namespace Bellenex.XForm.Helpers
         /// </summary>
         public static T Deserialize<T>(string json)
         {
-            return JsonConvert.DeserializeObject<T>(json);
+            return string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json);
         }
     }
 }
