@@ -12,11 +12,11 @@ namespace Bellenex.XForm.Droid.Services
 
         public void Log(string text)
         {
+            Android.Util.Log.Debug("Bellenex", text);
         }
 
         public void LogInsight(string text, object parameters = null)
         {
-            // The text is built but never written anywhere.
             string key = $"{text}\n=> ";
             // Matches only the exact type; a subclass of Exception takes the "called without
             // param" branch.
@@ -33,13 +33,14 @@ namespace Bellenex.XForm.Droid.Services
                 Dictionary<string, string> dictionary = parameters as Dictionary<string, string>;
                 if (dictionary != null)
                 {
-                    key += parameters.ToString();
+                    key += string.Join(", ", dictionary);
                 }
             }
             else
             {
                 key += "called without param";
             }
+            Android.Util.Log.Debug("Bellenex", key);
         }
 
         public void LogRemote(string text)

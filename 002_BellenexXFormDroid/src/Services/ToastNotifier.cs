@@ -12,10 +12,10 @@ namespace Bellenex.XForm.Droid.Services
     {
         public Task<bool> Toast(string message)
         {
-            // This task is never completed, so awaiting the result never returns.
             var tcs = new TaskCompletionSource<bool>();
 
             Android.Widget.Toast.MakeText(Forms.Context, message, ToastLength.Long).Show();
+            tcs.SetResult(true);
 
             return tcs.Task;
         }
