@@ -19,11 +19,7 @@ namespace Bellenex.XForm.Droid.Renderers
     /// </summary>
     public class ExtLabelForHtmlRenderer : WebViewRenderer
     {
-        /// <summary>
-        /// Static, so shared by every instance: the last attached element receives height updates
-        /// from all pages.
-        /// </summary>
-        private static WebView extWebView = null;
+        private WebView extWebView = null;
         private global::Android.Webkit.WebView webView;
 
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.WebView> e)
@@ -36,12 +32,19 @@ namespace Bellenex.XForm.Droid.Renderers
             // The custom client is installed only while a new element is attached.
             if (extWebView != null)
             {
-                webView.SetWebViewClient(new ExtendedWebViewClient());
+                webView.SetWebViewClient(new ExtendedWebViewClient(extWebView));
             }
         }
 
         class ExtendedWebViewClient : global::Android.Webkit.WebViewClient
         {
+            private readonly WebView extWebView;
+
+            public ExtendedWebViewClient(WebView extWebView)
+            {
+                this.extWebView = extWebView;
+            }
+
             public override bool ShouldOverrideUrlLoading(global::Android.Webkit.WebView view, string url)
             {
                 // Non-file URLs go to the system browser and return true so the web view itself

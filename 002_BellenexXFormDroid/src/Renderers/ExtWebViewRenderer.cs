@@ -19,11 +19,7 @@ namespace Bellenex.XForm.Droid.Renderers
     /// </summary>
     public class ExtWebViewRenderer : WebViewRenderer
     {
-        /// <summary>
-        /// Static field shared across instances; the most recently attached ExtWebView receives
-        /// every page's height.
-        /// </summary>
-        private static ExtWebView extWebView = null;
+        private ExtWebView extWebView = null;
         private global::Android.Webkit.WebView webView;
 
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.WebView> e)
@@ -35,12 +31,19 @@ namespace Bellenex.XForm.Droid.Renderers
 
             if (extWebView != null)
             {
-                webView.SetWebViewClient(new ExtendedWebViewClient());
+                webView.SetWebViewClient(new ExtendedWebViewClient(extWebView));
             }
         }
 
         class ExtendedWebViewClient : global::Android.Webkit.WebViewClient
         {
+            private readonly ExtWebView extWebView;
+
+            public ExtendedWebViewClient(ExtWebView extWebView)
+            {
+                this.extWebView = extWebView;
+            }
+
             public override bool ShouldOverrideUrlLoading(global::Android.Webkit.WebView view, string url)
             {
                 if (!string.IsNullOrEmpty(url))

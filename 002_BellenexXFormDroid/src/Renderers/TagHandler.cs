@@ -17,14 +17,18 @@ namespace Bellenex.XForm.Droid.Renderers
         bool first = true;
         string parent = null;
         /// <summary>
-        /// Numbering keeps counting across later ol lists because it is never reset.
+        /// Numbering restarts at 1 with each ol list.
         /// </summary>
         int index = 1;
 
         public void HandleTag(bool opening, string tag, IEditable output, IXMLReader xmlReader)
         {
             if (tag.Equals("ul")) parent = "ul";
-            else if (tag.Equals("ol")) parent = "ol";
+            else if (tag.Equals("ol"))
+            {
+                parent = "ol";
+                index = 1;
+            }
             if (tag.Equals("li"))
             {
                 // Throws if an li comes before any ul or ol, since parent is still null.
