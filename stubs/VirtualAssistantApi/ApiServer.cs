@@ -58,11 +58,6 @@ namespace VirtualAssistantApi
         }
 
         /// <summary>
-        /// The code CheckContact records for a contact (see Store.cs).
-        /// </summary>
-        public static string ContactCode(string contact) => Store.ContactCode(contact);
-
-        /// <summary>
         /// Starts a server with fresh state on 127.0.0.1 at the port of the URL given (0: a free
         /// port).
         /// </summary>

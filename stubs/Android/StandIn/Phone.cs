@@ -153,7 +153,6 @@ namespace AndroidStandIn
 
         /// <summary>The activities of the app's task, bottom first.</summary>
         public static IReadOnlyList<Activity> Activities => TaskList.ToList();
-        public static Activity TopActivity => Top;
 
         // ---- device values and policies
 
