@@ -5,6 +5,7 @@ using AndroidStandIn;
 using Bellenex.Core.ViewModels;
 using Bellenex.XForm;
 using Bellenex.XForm.Droid;
+using Bellenex.XForm.Views;
 using GalaSoft.MvvmLight.Ioc;
 using VirtualAssistantApi;
 using Xamarin.Forms;
@@ -75,6 +76,16 @@ namespace Bellenex.Tests
                 viewModel.Password = password;
                 viewModel.CmdAuthentication.Execute(null);
             });
+            Phone.RunUntilIdle();
+        }
+
+        /// <summary>
+        /// Taps an entry of the main page's menu.
+        /// </summary>
+        public static void OpenMenuEntry(int entry)
+        {
+            var menu = (MenuPage)((MasterDetailPage)MainPage).Master;
+            Phone.Invoke(() => menu.FindByName<ListView>("MenuList").NotifyRowTapped(entry, null));
             Phone.RunUntilIdle();
         }
 

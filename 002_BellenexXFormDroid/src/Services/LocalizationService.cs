@@ -68,6 +68,8 @@ namespace Bellenex.XForm.Droid.Services
             // current thread.
             CultureInfo.DefaultThreadCurrentCulture = ci;
             CultureInfo.DefaultThreadCurrentUICulture = ci;
+            // The app's texts follow it too, whichever thread reads them.
+            AppResources.Culture = ci;
 
             Console.WriteLine("CurrentCulture set: " + ci.Name);
             _locale = ci;

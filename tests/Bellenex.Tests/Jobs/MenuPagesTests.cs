@@ -20,10 +20,9 @@ namespace Bellenex.Tests.Jobs
             return (MenuPage)((MasterDetailPage)AppSession.MainPage).Master;
         }
 
-        private static string Open(MenuPage menu, int entry)
+        private static string Open(int entry)
         {
-            Phone.Invoke(() => menu.FindByName<ListView>("MenuList").NotifyRowTapped(entry, null));
-            Phone.RunUntilIdle();
+            AppSession.OpenMenuEntry(entry);
             return ((Label)((ContentPage)AppSession.Shown).Content).Text;
         }
 
@@ -41,12 +40,12 @@ namespace Bellenex.Tests.Jobs
         {
             using (new AppSession().Launch())
             {
-                var menu = SignIn();
+                SignIn();
 
-                Assert.Equal(AppResources.NewsPage_Text, Open(menu, 0));
+                Assert.Equal(AppResources.NewsPage_Text, Open(0));
                 Assert.IsType<NewsPageViewModel>(((NewsPage)AppSession.Shown).ViewModel);
-                Assert.Equal(AppResources.HelpPage_Text, Open(menu, 2));
-                Assert.Equal(AppResources.FeedBackPage_Text, Open(menu, 3));
+                Assert.Equal(AppResources.HelpPage_Text, Open(2));
+                Assert.Equal(AppResources.FeedBackPage_Text, Open(3));
                 Assert.IsType<FeedBackPageViewModel>(AppSession.Shown.BindingContext);
             }
         }

@@ -23,9 +23,7 @@ namespace Bellenex.Tests.Jobs
         private static ProfilPage OpenProfile()
         {
             AppSession.SignIn();
-            var menu = (MenuPage)((MasterDetailPage)AppSession.MainPage).Master;
-            Phone.Invoke(() => menu.FindByName<ListView>("MenuList").NotifyRowTapped(1, null));
-            Phone.RunUntilIdle();
+            AppSession.OpenMenuEntry(1);
             return (ProfilPage)AppSession.Shown;
         }
 
@@ -38,11 +36,15 @@ namespace Bellenex.Tests.Jobs
         }
 
         [Fact]
-        public void SaveProfile_UpdatesTheServerTheSettingsAndTheStoredAccount()
+        public void SaveProfile_OnTheSecondVisit_UpdatesTheServerTheSettingsAndTheStoredAccountWithOneToast()
         {
             using (var session = new AppSession().Launch())
             {
-                var profile = (ProfilPageViewModel)OpenProfile().BindingContext;
+                var page = OpenProfile();
+                AppSession.OpenMenuEntry(2);
+                AppSession.OpenMenuEntry(1);
+                Assert.Same(page, AppSession.Shown);
+                var profile = (ProfilPageViewModel)page.BindingContext;
                 Assert.Equal(("Jane", "Doe", "English"), (profile.FirstName, profile.LastName, profile.Language));
 
                 var alert = Run(() =>
@@ -100,7 +102,7 @@ namespace Bellenex.Tests.Jobs
                         profile.SaveCommand.Execute(null);
                     });
 
-                    Assert.Equal("fr", CultureInfo.CurrentUICulture.Name);
+                    Assert.Equal("fr", AppResources.Culture.Name);
                     Assert.Equal(AppResources.ProfilPageViewModel_ChangeLanguage, alert);
                     Assert.Equal("French", App.Settings.User.PreferedLanguage);
                     Assert.Empty(Phone.Activities);

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Android.Views;
 using AndroidStandIn;
+using Bellenex.Core.Models;
 using Bellenex.Core.Services;
 using Bellenex.Core.ViewModels;
 using Bellenex.XForm;
@@ -24,10 +26,20 @@ namespace Bellenex.Tests.Jobs
 
         private static ILoginService LoginService => ServiceLocator.Current.GetInstance<ILoginService>();
 
-        private static void Tap(MenuPage menu, int entry)
+        private static readonly string[] French = { "Actualités", "Profil", "Aide", "Avis" };
+
+        /// <summary>
+        /// The titles of the main page's menu.
+        /// </summary>
+        private static string[] MenuTitles => ((MenuPage)((MasterDetailPage)AppSession.MainPage).Master)
+            .FindByName<ListView>("MenuList").ItemsSource.Cast<MenuPageItem>().Select(item => item.Title).ToArray();
+
+        private static void SetLanguage(AppSession session, string language)
         {
-            Phone.Invoke(() => menu.FindByName<ListView>("MenuList").NotifyRowTapped(entry, null));
-            Phone.RunUntilIdle();
+            new ApiClient(new Uri(session.Api.BaseUrl)).Users.UpdateUserAsync(new UpdateUserParameters
+            {
+                AssistantId = App.Settings.AssistantId, UserId = UserId, Password = AppSession.Password, Language = language
+            }).Wait();
         }
 
         [Fact]
@@ -35,10 +47,7 @@ namespace Bellenex.Tests.Jobs
         {
             using (var session = new AppSession())
             {
-                new ApiClient(new Uri(session.Api.BaseUrl)).Users.UpdateUserAsync(new UpdateUserParameters
-                {
-                    AssistantId = App.Settings.AssistantId, UserId = UserId, Password = AppSession.Password, Language = "French"
-                }).Wait();
+                SetLanguage(session, "French");
                 session.Launch();
                 try
                 {
@@ -48,8 +57,7 @@ namespace Bellenex.Tests.Jobs
                     Assert.Equal(AppSession.Email, App.Settings.User.Email);
                     Assert.Equal(new DateTime(2024, 1, 15, 9, 30, 0), App.Settings.DateRemoteConfig.ToUniversalTime());
                     Assert.Equal(UserId, LoginService.GetUser().UserId);
-                    Assert.Equal("fr", CultureInfo.CurrentUICulture.Name);
-                    Assert.IsType<MasterDetailPage>(AppSession.MainPage);
+                    Assert.Equal(French, MenuTitles);
                 }
                 finally
                 {
@@ -120,7 +128,7 @@ namespace Bellenex.Tests.Jobs
                 Phone.PressKey(Keycode.Menu);
                 Phone.RunUntilIdle();
                 Assert.True(main.IsPresented);
-                Tap(menu, 2);
+                AppSession.OpenMenuEntry(2);
                 Assert.IsType<HelpPage>(AppSession.Shown);
                 Assert.False(main.IsPresented);
                 Phone.PressKey(Keycode.Menu);
@@ -131,26 +139,45 @@ namespace Bellenex.Tests.Jobs
         }
 
         [Fact]
-        public void Restart_WithTheStoredAccount_GoesStraightToTheMainPage()
+        public void Restart_WithTheStoredAccount_GoesStraightToTheMainPageInItsLanguage()
         {
-            using (var session = new AppSession().Launch())
+            using (var session = new AppSession())
             {
-                AppSession.SignIn();
+                SetLanguage(session, "French");
+                session.Launch();
+                try
+                {
+                    AppSession.SignIn();
+                    session.Kill();
+                    // A new process starts in the device's language.
+                    CultureInfo.CurrentUICulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en");
+                    AppResources.Culture = null;
 
-                session.Kill().Launch();
+                    session.Launch();
 
-                Assert.IsType<MasterDetailPage>(AppSession.MainPage);
-                Assert.Equal(AppSession.Email, App.Settings.User.Email);
+                    Assert.Equal(AppSession.Email, App.Settings.User.Email);
+                    Assert.Equal(French, MenuTitles);
+                }
+                finally
+                {
+                    ServiceLocator.Current.GetInstance<ILocalizationService>().SetLocale(new CultureInfo("en"));
+                }
             }
         }
 
         [Fact]
-        public void Logout_ForgetsTheAccountAndTheNextStartAsksToSignIn()
+        public void Logout_ForgetsTheAccountAndTheNextStartSignsInAnotherOneWithItsOwnProfile()
         {
             using (var session = new AppSession().Launch())
             {
+                const string email = "john.roe@example.com", password = "Other456!";
+                new ApiClient(new Uri(session.Api.BaseUrl)).Users.RegisterUserAsync(new RegisterUserParameters
+                {
+                    AssistantId = App.Settings.AssistantId, Email = email, Password = password
+                }).Wait();
                 AppSession.SignIn();
-                Tap((MenuPage)((MasterDetailPage)AppSession.MainPage).Master, 1);
+                var earlierDemands = App.Locator.PersonnalAssistance.Demands;
+                AppSession.OpenMenuEntry(1);
 
                 Phone.Invoke(() => ((ProfilPageViewModel)Assert.IsType<ProfilPage>(AppSession.Shown).BindingContext).LogoutCommand.Execute(null));
                 Phone.RunUntilIdle();
@@ -159,8 +186,32 @@ namespace Bellenex.Tests.Jobs
                 Assert.Null(LoginService.GetUser());
                 Assert.Null(App.Settings.User);
                 Assert.Equal(Guid.Empty, App.Settings.UserId);
-                session.Kill().Launch();
+
+                // The process lives on: the launcher icon starts a new activity and a new App.
+                Phone.Launch();
+                Phone.RunUntilIdle();
                 Assert.IsType<AuthenticationPage>(AppSession.Shown);
+                AppSession.SignIn(email, password);
+                AppSession.OpenMenuEntry(1);
+                var profile = (ProfilPageViewModel)AppSession.Shown.BindingContext;
+                Assert.Equal((email, null), (profile.Email, profile.FirstName));
+                Phone.Invoke(() =>
+                {
+                    profile.FirstName = "John";
+                    profile.Password = password;
+                    profile.SaveCommand.Execute(null);
+                });
+                Phone.RunUntilIdle();
+
+                Assert.Empty(Phone.Alerts);
+                Assert.Equal(AppResources.ProfilPage_ProfilOnSaved_SaveProfile, Phone.Toasts.Single(toast => toast.Shown).Text);
+                Assert.Equal("John", LoginService.GetUser().FirstName);
+                Assert.NotEmpty(Phone.Activities);
+                // The earlier App's demand list no longer follows the pushes.
+                Phone.DeliverGcmMessage("/topics/user", new Dictionary<string, string> { ["message"] = "Booked", ["ids"] = "c7d4a9e2-81f3-4b6c-9a05-e3b2f6d4c871" });
+                Phone.RunUntilIdle();
+                Assert.Single(App.Locator.PersonnalAssistance.Demands);
+                Assert.Empty(earlierDemands);
             }
         }
     }

@@ -25,6 +25,9 @@ namespace Bellenex.XForm
             Services = new ServicesWrapper();
             Locator = (ViewModelLocator)Resources["Locator"];
 
+            // The saved language, so the first page already shows in it.
+            AppResources.Culture = CurrentCulture;
+
             var user = ServiceLocator.Current.GetInstance<ILoginService>().GetUser();
             if (user != null)
             {

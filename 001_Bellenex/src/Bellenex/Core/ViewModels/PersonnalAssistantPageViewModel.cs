@@ -80,5 +80,15 @@ namespace Bellenex.Core.ViewModels
         {
             Storage.SaveData(DemandsKey, Demands);
         }
+
+        /// <summary>
+        /// Stops answering the app's payload messages.
+        /// </summary>
+        public override void Cleanup()
+        {
+            MessagingCenter.Unsubscribe<App, string>(this, Messages.IncomingPayloadReceivedInternal);
+            MessagingCenter.Unsubscribe<App, string>(this, Messages.IncomingPayloadReceived);
+            base.Cleanup();
+        }
     }
 }

@@ -6,6 +6,7 @@ using Bellenex.XForm;
 using Xamarin.Forms;
 using System.Net.Http;
 using Microsoft.Rest;
+using System.Linq;
 
 namespace Bellenex.Core.ViewModels
 {
@@ -41,10 +42,20 @@ namespace Bellenex.Core.ViewModels
     public class ViewModelLocator
     {
         /// <summary>
-        /// Has no body, so calling it releases nothing.
+        /// Cleans up every view model the container has created, so none of them answers the
+        /// app's messages once a new App has its own.
         /// </summary>
         public static void Cleanup()
         {
+            foreach (var viewModel in new[]
+            {
+                typeof(ClientServicePageViewModel), typeof(DemandPageViewModel), typeof(FeedBackPageViewModel),
+                typeof(HelpPageViewModel), typeof(LegalAssistantPageViewModel), typeof(NewDemandPageViewModel),
+                typeof(PasswordForgottenPageViewModel), typeof(PersonnalAssistantPageViewModel), typeof(ProfilPageViewModel)
+            }.SelectMany(SimpleIoc.Default.GetAllCreatedInstances).OfType<ViewModelBase>())
+            {
+                viewModel.Cleanup();
+            }
         }
 
         /// <summary>

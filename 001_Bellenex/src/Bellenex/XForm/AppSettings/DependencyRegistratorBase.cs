@@ -15,8 +15,13 @@ namespace Bellenex.XForm.AppSettings
     /// </summary>
     public abstract class DependencyRegistratorBase
     {
+        /// <summary>
+        /// Each new App starts from an empty container, so its view models are new.
+        /// </summary>
         protected void RegisterServices()
         {
+            ViewModelLocator.Cleanup();
+            SimpleIoc.Default.Reset();
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
             RegisterDependencyService();
         }

@@ -15,6 +15,9 @@ namespace Bellenex.XForm.Views
         public LoadingPage(DependencyRegistratorBase container)
         {
             Content = new ActivityIndicator { IsRunning = true, VerticalOptions = LayoutOptions.Center };
+            // The demand list loads now and follows the pushes from then on, also the payload of
+            // the notification that started this App.
+            _ = App.Locator.PersonnalAssistance;
         }
 
         protected override async void OnAppearing()
@@ -34,8 +37,6 @@ namespace Bellenex.XForm.Views
             }
 
             App.Settings.RemoteConfigs = result.Values.ToList();
-            // The demand list loads now and follows the pushes from then on.
-            _ = App.Locator.PersonnalAssistance;
             Application.Current.MainPage = new MasterDetailPage
             {
                 Master = new MenuPage(),

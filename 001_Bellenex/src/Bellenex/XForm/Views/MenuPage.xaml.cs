@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Bellenex.Core.Models;
 using Bellenex.Core.Extensions;
@@ -11,6 +12,7 @@ namespace Bellenex.XForm.Views
     public partial class MenuPage : ExtContentPage, Core.Views.IMenuPage
     {
         private bool _isLocked;
+        private readonly Dictionary<Type, NavigationPage> _pages = new Dictionary<Type, NavigationPage>();
 
         [Xamarin.Forms.Internals.Preserve]
         public MenuPage()
@@ -58,13 +60,18 @@ namespace Bellenex.XForm.Views
         }
 
         /// <summary>
-        /// Opens the chosen entry's page in the detail and closes the menu.
+        /// Opens the chosen entry's page in the detail and closes the menu. Each entry's page is
+        /// created at its first tap and shown again after.
         /// </summary>
         private void MenuList_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             if (e.Item is MenuPageItem item && Application.Current.MainPage is MasterDetailPage mainPage)
             {
-                mainPage.Detail = new NavigationPage((Page)Activator.CreateInstance(item.TargetType));
+                if (!_pages.TryGetValue(item.TargetType, out var page))
+                {
+                    _pages[item.TargetType] = page = new NavigationPage((Page)Activator.CreateInstance(item.TargetType));
+                }
+                mainPage.Detail = page;
                 mainPage.IsPresented = false;
             }
         }
