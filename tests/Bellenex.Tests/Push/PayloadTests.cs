@@ -5,6 +5,7 @@ using Android.Content;
 using AndroidStandIn;
 using Bellenex.Contracts.DataServices;
 using Bellenex.Core.Models;
+using Bellenex.Core.Services;
 using Bellenex.XForm;
 using Bellenex.XForm.AppSettings;
 using Bellenex.XForm.Droid;
@@ -54,6 +55,32 @@ namespace Bellenex.Tests.Push
 
                 session.Kill().Launch();
                 Assert.Equal(new[] { newer, Seeded }, DemandIds);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public void GcmMessages_InTheBackgroundWithAnEmptyList_AreQueuedAndAppliedWhenTheNotificationBringsTheAppBack()
+        {
+            using (new AppSession().Launch())
+            {
+                AppSession.SignIn();
+                var created = Phone.Invoke(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
+                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" }));
+                Phone.RunUntilIdle();
+                var newer = created.Result.Value.RequestId;
+                Phone.PressHome();
+
+                Deliver("Your table is booked", Seeded);
+                Deliver("Your taxi is booked", newer);
+                Assert.Equal(new[] { Seeded.ToString(), newer.ToString() }, new Settings().PendingPayloads);
+                Phone.Tray.Values.Single().Tap();
+                Phone.RunUntilIdle();
+
+                Assert.Equal(new[] { newer, Seeded }, DemandIds);
+                var saved = ServiceLocator.Current.GetInstance<IServiceStorage>().LoadData<List<DemandViewModel>>("Demands");
+                Assert.Equal(new[] { newer, Seeded }, saved.Select(d => d.IdDemand));
+                Assert.Empty(new Settings().PendingPayloads);
                 Assert.Empty(Phone.Crashes);
             }
         }

@@ -81,6 +81,14 @@ namespace Bellenex.XForm
             }
         }
 
+        /// <summary>
+        /// Back in the foreground, the demand list takes the ids queued by pushes meanwhile.
+        /// </summary>
+        protected override void OnResume()
+        {
+            Locator.PersonnalAssistance.ApplyPendingPayloads();
+        }
+
         public void OnIncomingPayload(string payload)
         {
             MessagingCenter.Send(this, Messages.IncomingPayloadReceived, payload);

@@ -25,13 +25,7 @@ namespace Bellenex.Core.ViewModels
         public PersonnalAssistantPageViewModel()
         {
             Demands = Storage.LoadData<List<DemandViewModel>>(DemandsKey) ?? new List<DemandViewModel>();
-
-            // Ids received by push while this list was not loaded.
-            foreach (var ids in App.Settings.PendingPayloads.ToList())
-            {
-                OnUpdatedRequest(Guid.Parse(ids));
-            }
-            App.Settings.PendingPayloads = new List<string>();
+            ApplyPendingPayloads();
 
             // "ticks:ids" from the push listener while the app runs.
             MessagingCenter.Subscribe<App, string>(this, Messages.IncomingPayloadReceivedInternal,
@@ -46,6 +40,19 @@ namespace Bellenex.Core.ViewModels
         private static IDataServiceRequest DataServiceRequest => ServiceLocator.Current.GetInstance<IDataServiceRequest>();
 
         public List<DemandViewModel> Demands { get; }
+
+        /// <summary>
+        /// Applies the ids received by push while this list was not loaded or the app was in the
+        /// background, then empties the queue.
+        /// </summary>
+        public void ApplyPendingPayloads()
+        {
+            foreach (var ids in App.Settings.PendingPayloads.ToList())
+            {
+                OnUpdatedRequest(Guid.Parse(ids));
+            }
+            App.Settings.PendingPayloads = new List<string>();
+        }
 
         /// <summary>
         /// Fetches the request and updates or adds it, then sorts and stores the list.
