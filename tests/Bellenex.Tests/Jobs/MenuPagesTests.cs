@@ -4,6 +4,7 @@ using AndroidStandIn;
 using Bellenex.Core.ViewModels;
 using Bellenex.XForm;
 using Bellenex.XForm.Views;
+using GALVANIX.VirtualAssistant.Api.Models;
 using Xamarin.Forms;
 using Xunit;
 
@@ -51,18 +52,20 @@ namespace Bellenex.Tests.Jobs
         }
 
         [Fact]
-        public void ClientService_ListsItsConfigEntriesAndOpensThePageNamed()
+        public void ClientService_ListsItsConfigEntriesAndOpensThePageTapped()
         {
             using (new AppSession().Launch())
             {
                 SignIn();
-                var clientService = App.Locator.ClientService;
+                AppSession.OpenMenuEntry(4);
+                var entries = Assert.IsType<ClientServicePage>(AppSession.Shown).FindByName<ListView>("EntryList");
 
-                Assert.Equal(new[] { "NewsPage", "HelpPage", "FeedBackPage" }, clientService.Entries.Select(entry => entry.Value));
-                Phone.Invoke(() => clientService.CmdOpenPage.Execute("HelpPage"));
+                Assert.Equal(new[] { "NewsPage", "HelpPage", "FeedBackPage" }, entries.ItemsSource.Cast<RemoteConfigValue>().Select(entry => entry.Value));
+                Phone.Invoke(() => entries.NotifyRowTapped(1, null));
                 Phone.RunUntilIdle();
 
                 Assert.IsType<HelpPage>(AppSession.Shown);
+                Assert.Equal(AppResources.ClientServicePage_Title, AppSession.Shown.Navigation.NavigationStack[0].Title);
             }
         }
 

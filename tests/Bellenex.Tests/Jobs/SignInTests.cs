@@ -26,7 +26,7 @@ namespace Bellenex.Tests.Jobs
 
         private static ILoginService LoginService => ServiceLocator.Current.GetInstance<ILoginService>();
 
-        private static readonly string[] French = { "Actualités", "Profil", "Aide", "Avis" };
+        private static readonly string[] French = { "Actualités", "Profil", "Aide", "Avis", "Service client" };
 
         /// <summary>
         /// The titles of the main page's menu.
