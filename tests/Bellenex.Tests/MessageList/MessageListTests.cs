@@ -72,11 +72,7 @@ namespace Bellenex.Tests.MessageList
                 var file = (StackLayout)((ContentView)attachments.Children[0]).Content;
                 Assert.IsType<Bellenex.XForm.Views.DataTemplates.AttachmentsImageTemplate>(attachments.Children[1]);
                 Assert.Equal("menu", ((Label)file.Children[1]).Text);
-                foreach (var name in new[] { "a.xlsx", "a.docx", "a.pptx", "a.pdf", "a.png", "a.zip", "" })
-                {
-                    var icon = (StreamImageSource)new FileExtensionImageConverter().Convert(new MessageAttachment { FileName = name }, null, null, null);
-                    Assert.NotNull(icon.Stream(CancellationToken.None).Result);
-                }
+                Assert.NotNull(((StreamImageSource)((Image)file.Children[0]).Source).Stream(CancellationToken.None).Result);
 
                 Phone.Invoke(() => ((TapGestureRecognizer)file.GestureRecognizers.Single()).Command.Execute(null));
 

@@ -25,7 +25,7 @@ namespace Bellenex.XForm
 			{
 				// Attachments without a file name show the same generic file icon as unknown
 				// extensions.
-				return ImageSource.FromResource("Bellenex.XForm.Resources.File.png", typeof(FileExtensionImageConverter).Assembly);
+				return ImageSource.FromResource("Bellenex.XForm.Resources.File.png");
 			}
 
 			// Example: "Report.XLSX" gives ".xlsx" and the Excel icon.
@@ -35,22 +35,22 @@ namespace Bellenex.XForm
 			{
 				case ".xls":
 				case ".xlsx":
-					return ImageSource.FromResource("Bellenex.XForm.Resources.Excel.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.Excel.png");
 				case ".doc":
 				case ".docx":
-					return ImageSource.FromResource("Bellenex.XForm.Resources.Word.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.Word.png");
 				case ".ppt":
 				case ".pptx":
-					return ImageSource.FromResource("Bellenex.XForm.Resources.Powerpoint.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.Powerpoint.png");
 				case ".pdf":
-					return ImageSource.FromResource("Bellenex.XForm.Resources.Pdf.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.Pdf.png");
 				case ".jpg":
 				case ".jpeg":
 				case ".gif":
 				case ".png":
-					return ImageSource.FromResource("Bellenex.XForm.Resources.Picture.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.Picture.png");
 				default:
-					return ImageSource.FromResource("Bellenex.XForm.Resources.File.png", typeof(FileExtensionImageConverter).Assembly);
+					return ImageSource.FromResource("Bellenex.XForm.Resources.File.png");
 			}
 		}
 
