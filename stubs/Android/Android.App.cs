@@ -115,12 +115,9 @@ namespace Android.App
 
     public class Notification : Java.Lang.Object
     {
-        internal string Title, Text, Ticker;
+        internal string Title, Text;
         internal int SmallIcon;
-        internal int? Lights;
-        internal long[] Vibrate;
         internal bool AutoCancel;
-        internal NotificationDefaults Defaults;
         internal PendingIntent ContentIntent;
 
         public class Builder : Java.Lang.Object
@@ -131,19 +128,18 @@ namespace Android.App
             public Builder SetContentText(string text) => Set(() => _notification.Text = text);
             public Builder SetContentIntent(PendingIntent intent) => Set(() => _notification.ContentIntent = intent);
             public Builder SetAutoCancel(bool autoCancel) => Set(() => _notification.AutoCancel = autoCancel);
-            public Builder SetDefaults(NotificationDefaults defaults) => Set(() => _notification.Defaults = defaults);
+            public Builder SetDefaults(NotificationDefaults defaults) => this;
             public Builder SetSmallIcon(int icon) => Set(() => _notification.SmallIcon = icon);
-            public Builder SetLights(int argb, int onMs, int offMs) => Set(() => _notification.Lights = argb);
-            public Builder SetTicker(string tickerText) => Set(() => _notification.Ticker = tickerText);
-            public Builder SetVibrate(long[] pattern) => Set(() => _notification.Vibrate = pattern);
+            public Builder SetLights(int argb, int onMs, int offMs) => this;
+            public Builder SetTicker(string tickerText) => this;
+            public Builder SetVibrate(long[] pattern) => this;
 
             public Notification Build()
             {
                 var n = _notification;
                 return new Notification
                 {
-                    Title = n.Title, Text = n.Text, Ticker = n.Ticker, SmallIcon = n.SmallIcon, Lights = n.Lights,
-                    Vibrate = n.Vibrate, AutoCancel = n.AutoCancel, Defaults = n.Defaults, ContentIntent = n.ContentIntent,
+                    Title = n.Title, Text = n.Text, SmallIcon = n.SmallIcon, AutoCancel = n.AutoCancel, ContentIntent = n.ContentIntent,
                 };
             }
 
@@ -163,7 +159,7 @@ namespace Android.App
         {
             if (notification.SmallIcon == 0)
             {
-                throw new Java.Lang.IllegalArgumentException("Invalid notification (no valid small icon)");
+                throw new Java.Lang.IllegalArgumentException("A notification needs a small icon of the app");
             }
             Phone.PostNotification(new NotificationRecord(id, notification));
         }

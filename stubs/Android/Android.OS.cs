@@ -85,7 +85,7 @@ namespace Android.OS
 
         public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag)
         {
-            var wakeLock = new WakeLock(new WakeLockRecord(tag, levelAndFlags));
+            var wakeLock = new WakeLock(new WakeLockRecord(tag));
             Phone.Add(Phone.WakeLockList, wakeLock.Record);
             return wakeLock;
         }
@@ -113,7 +113,7 @@ namespace Android.OS
                 {
                     if (Record.Count == 0)
                     {
-                        throw new Java.Lang.RuntimeException("WakeLock under-locked " + Record.Tag);
+                        throw new Java.Lang.RuntimeException("The wake lock " + Record.Tag + " was released more often than it was taken");
                     }
                     Record.Count--;
                 }

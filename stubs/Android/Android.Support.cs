@@ -54,9 +54,9 @@ namespace Android.Support.Design.Widget
         {
             if (view == null)
             {
-                throw new Java.Lang.IllegalArgumentException("No suitable parent found from the given view. Please provide a valid view.");
+                throw new Java.Lang.IllegalArgumentException("The view has no parent that can hold a snackbar");
             }
-            var record = new SnackbarRecord(view, text, duration);
+            var record = new SnackbarRecord(view, text);
             Phone.Add(Phone.SnackbarList, record);
             return new Snackbar(record);
         }

@@ -92,9 +92,9 @@ namespace Android.Widget
         {
             if (!Phone.HasLooper)
             {
-                throw new Java.Lang.RuntimeException("Can't toast on a thread that has not called Looper.prepare()");
+                throw new Java.Lang.RuntimeException("A toast needs a thread that runs a looper");
             }
-            var record = new ToastRecord(text, duration);
+            var record = new ToastRecord(text);
             Phone.Add(Phone.ToastList, record);
             return new Toast(record);
         }

@@ -69,7 +69,7 @@ namespace AndroidStandIn
         {
             if (!(from is Activity) && (intent.Flags & ActivityFlags.NewTask) == 0)
             {
-                throw new AndroidRuntimeException("Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag. Is this really what you want?");
+                throw new AndroidRuntimeException("Only an activity may start another activity without the new-task flag");
             }
             var copy = intent.Copy();
             Add(StartedActivityList, new IntentRecord(copy));
@@ -78,7 +78,7 @@ namespace AndroidStandIn
                 // Another app's activity handles it.
                 if (OtherAppFor(copy) == null)
                 {
-                    throw new ActivityNotFoundException("No Activity found to handle " + copy);
+                    throw new ActivityNotFoundException("Nothing on this device can open " + copy);
                 }
                 return;
             }
@@ -102,7 +102,7 @@ namespace AndroidStandIn
         {
             var type = intent.Component;
             var info = Package.IsActivity(type) ? type.GetCustomAttribute<ActivityAttribute>()
-                : throw new ActivityNotFoundException("Unable to find explicit activity class {" + type.FullName + "}; have you declared this activity in your AndroidManifest.xml?");
+                : throw new ActivityNotFoundException("The app's manifest does not declare the activity " + type.FullName);
             if ((intent.Flags & Intent.ClearTask) != 0)
             {
                 TaskList.AsEnumerable().Reverse().ToList().ForEach(Destroy);
@@ -202,7 +202,7 @@ namespace AndroidStandIn
         /// <summary>The system dialog: the activity pauses, the user answers, the result comes back, the activity resumes.</summary>
         internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
-            var request = new PermissionRequest(activity, permissions, requestCode);
+            var request = new PermissionRequest(permissions);
             Add(PermissionRequestList, request);
             Post(() =>
             {
@@ -231,7 +231,6 @@ namespace AndroidStandIn
                     Permissions.Rationale.Add(p);
                     return Permission.Denied;
                 }).ToArray();
-                request.Results = results;
                 activity.OnRequestPermissionsResult(requestCode, permissions, results);
                 if (dialog && resumed && activity.State == Activity.Life.Paused)
                 {
@@ -246,11 +245,11 @@ namespace AndroidStandIn
         {
             if (intent.Component == null)
             {
-                throw new Java.Lang.IllegalArgumentException("Service Intent must be explicit: " + intent);
+                throw new Java.Lang.IllegalArgumentException("A service is started only by an intent that names its class: " + intent);
             }
             if (intent.Component.GetCustomAttribute<ServiceAttribute>() == null)
             {
-                Android.Util.Log.Debug("ActivityManager", "Unable to start service " + intent + ": not found");
+                Android.Util.Log.Debug("ActivityManager", "No service of the app answers " + intent);
                 return null;
             }
             var copy = intent.Copy();

@@ -54,7 +54,7 @@ namespace AndroidStandIn
 
         static void OnAlert(Page page, AlertArguments arguments)
         {
-            var alert = new AlertRecord(page, arguments);
+            var alert = new AlertRecord(arguments);
             Phone.Add(Phone.AlertList, alert);
             if (Phone.AlertAnswer?.Invoke(alert) is bool accept)
             {
@@ -238,7 +238,7 @@ namespace AndroidStandIn
 
             public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the stand-in");
             public void OpenUriAction(Uri uri) => Phone.Add(Phone.OpenedUriList, uri);
-            public void QuitApplication() => Android.Util.Log.Debug("Xamarin.Forms", "Platform doesn't implement QuitApp");
+            public void QuitApplication() => Android.Util.Log.Debug("Xamarin.Forms", "The stand-in cannot quit the app");
 
             public void StartTimer(TimeSpan interval, Func<bool> callback)
             {

@@ -262,7 +262,6 @@ namespace AndroidStandIn
         public static View NativeViewOf(VisualElement element) => FormsPlatform.RendererOf(element)?.NativeView;
         public static Android.Graphics.Color? BackgroundColorOf(View view) => view.BackgroundColor;
         public static Android.Graphics.Color? HintTextColorOf(Android.Widget.TextView view) => view.HintTextColor;
-        public static void SetContentHeight(Xamarin.Forms.WebView element, int contentHeight) => WebViewOf(element).ContentHeight = contentHeight;
 
         /// <summary>The web view's page has loaded with the given content height; its client hears OnPageFinished.</summary>
         public static void FinishLoading(Xamarin.Forms.WebView element, int contentHeight, string url = null)
@@ -311,8 +310,5 @@ namespace AndroidStandIn
         public static IReadOnlyList<(string Token, string Topic)> Subscriptions => SubscriptionList;
         public static IReadOnlyList<WakeLockRecord> WakeLocks => WakeLockList;
         public static IReadOnlyList<PermissionRequest> PermissionRequests => PermissionRequestList;
-
-        /// <summary>The name of a resource id of the app, e.g. "drawable/ic_notification_2".</summary>
-        public static string ResourceName(int id) => Package?.Resources.Table.NameOf(id);
     }
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
-using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
 namespace AndroidStandIn
@@ -15,13 +14,11 @@ namespace AndroidStandIn
     {
         readonly AlertArguments _arguments;
 
-        internal AlertRecord(Page page, AlertArguments arguments)
+        internal AlertRecord(AlertArguments arguments)
         {
-            Page = page;
             _arguments = arguments;
         }
 
-        public Page Page { get; }
         public string Title => _arguments.Title;
         public string Message => _arguments.Message;
         public string Accept => _arguments.Accept;
@@ -40,14 +37,12 @@ namespace AndroidStandIn
 
     public sealed class ToastRecord
     {
-        internal ToastRecord(string text, Android.Widget.ToastLength length)
+        internal ToastRecord(string text)
         {
             Text = text;
-            Length = length;
         }
 
         public string Text { get; }
-        public Android.Widget.ToastLength Length { get; }
         public bool Shown { get; internal set; }
 
         public override string ToString() => $"toast \"{Text}\"{(Shown ? "" : " (never shown)")}";
@@ -55,16 +50,14 @@ namespace AndroidStandIn
 
     public sealed class SnackbarRecord
     {
-        internal SnackbarRecord(Android.Views.View anchor, string text, int length)
+        internal SnackbarRecord(Android.Views.View anchor, string text)
         {
             Anchor = anchor;
             Text = text;
-            Length = length;
         }
 
         public Android.Views.View Anchor { get; }
         public string Text { get; }
-        public int Length { get; }
         public string ActionText { get; internal set; }
         public bool Shown { get; internal set; }
         internal Action<Android.Views.View> Action;
@@ -87,24 +80,14 @@ namespace AndroidStandIn
             Id = id;
             Title = n.Title;
             Text = n.Text;
-            Ticker = n.Ticker;
-            SmallIcon = n.SmallIcon;
-            LightsArgb = n.Lights;
-            Vibrate = n.Vibrate;
             AutoCancel = n.AutoCancel;
-            Defaults = n.Defaults;
             ContentIntent = n.ContentIntent;
         }
 
         public int Id { get; }
         public string Title { get; }
         public string Text { get; }
-        public string Ticker { get; }
-        public int SmallIcon { get; }
-        public int? LightsArgb { get; }
-        public long[] Vibrate { get; }
         public bool AutoCancel { get; }
-        public NotificationDefaults Defaults { get; }
         public PendingIntent ContentIntent { get; }
 
         /// <summary>The intents the tap would start (the last one on top).</summary>
@@ -132,7 +115,6 @@ namespace AndroidStandIn
             Component = intent.Component;
             Type = intent.MimeType;
             Data = intent.Data?.ToString();
-            Flags = intent.Flags;
             Extras = intent.ExtraMap == null ? new Dictionary<string, object>() : new Dictionary<string, object>(intent.ExtraMap);
         }
 
@@ -140,7 +122,6 @@ namespace AndroidStandIn
         public Type Component { get; }
         public string Type { get; }
         public string Data { get; }
-        public ActivityFlags Flags { get; }
         public IReadOnlyDictionary<string, object> Extras { get; }
 
         public override string ToString() =>
@@ -150,31 +131,24 @@ namespace AndroidStandIn
 
     public sealed class WakeLockRecord
     {
-        internal WakeLockRecord(string tag, Android.OS.WakeLockFlags flags)
+        internal WakeLockRecord(string tag)
         {
             Tag = tag;
-            Flags = flags;
         }
 
         public string Tag { get; }
-        public Android.OS.WakeLockFlags Flags { get; }
         /// <summary>Acquires not yet released.</summary>
         public int Count { get; internal set; }
     }
 
     public sealed class PermissionRequest
     {
-        internal PermissionRequest(Activity activity, string[] permissions, int requestCode)
+        internal PermissionRequest(string[] permissions)
         {
-            Activity = activity;
             Permissions = permissions;
-            RequestCode = requestCode;
         }
 
-        public Activity Activity { get; }
         public IReadOnlyList<string> Permissions { get; }
-        public int RequestCode { get; }
-        public IReadOnlyList<Android.Content.PM.Permission> Results { get; internal set; }
     }
 
     /// <summary>The permission state of the installed app and how the user answers requests.</summary>
