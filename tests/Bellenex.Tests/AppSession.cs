@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using AndroidStandIn;
 using Bellenex.Core.ViewModels;
 using Bellenex.XForm;
@@ -77,6 +78,19 @@ namespace Bellenex.Tests
                 viewModel.CmdAuthentication.Execute(null);
             });
             Phone.RunUntilIdle();
+        }
+
+        /// <summary>
+        /// Calls the app on the main thread and runs the app until the call has completed.
+        /// </summary>
+        public static T Run<T>(Func<Task<T>> call)
+        {
+            var task = Phone.Invoke(call);
+            while (!task.IsCompleted)
+            {
+                Phone.RunUntilIdle();
+            }
+            return task.Result;
         }
 
         /// <summary>

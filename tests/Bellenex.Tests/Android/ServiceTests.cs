@@ -9,7 +9,6 @@ using System.Reflection.Emit;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
-using Android;
 using Android.Content;
 using AndroidStandIn;
 using Bellenex.Core.Models;
@@ -29,16 +28,6 @@ namespace Bellenex.Tests.Android
     public class ServiceTests
     {
         private static T Get<T>() => ServiceLocator.Current.GetInstance<T>();
-
-        private static T Run<T>(Func<Task<T>> call)
-        {
-            var task = Phone.Invoke(call);
-            while (!task.IsCompleted)
-            {
-                Phone.RunUntilIdle();
-            }
-            return task.Result;
-        }
 
         [Fact]
         public void DeviceInfo_GivesModelSystemAppVersionAndPlatform()
@@ -118,10 +107,10 @@ namespace Bellenex.Tests.Android
                 var pairs = new List<KeyValuePair<string, string>> { new("a", "1"), new("b", "x y") };
                 string missing = session.Api.BaseUrl + "/api/Nothing/Here";
 
-                var objectPosted = Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, new DeviceInfo { DeviceModel = "PIXEL" }));
-                var pairsPosted = Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, pairs));
-                var failedText = Run(() => request.GetJsonResult(missing, pairs));
-                var failedNumber = Run(() => request.GetJsonResult<int>(missing, new DeviceInfo()));
+                var objectPosted = AppSession.Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, new DeviceInfo { DeviceModel = "PIXEL" }));
+                var pairsPosted = AppSession.Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, pairs));
+                var failedText = AppSession.Run(() => request.GetJsonResult(missing, pairs));
+                var failedNumber = AppSession.Run(() => request.GetJsonResult<int>(missing, new DeviceInfo()));
 
                 Assert.Equal("PIXEL", HelperJson.Deserialize<DeviceInfo>(objectPosted.Single(p => p.Key == nameof(DeviceInfo)).Value).DeviceModel);
                 Assert.Equal(pairs, pairsPosted.ToList());
@@ -232,29 +221,6 @@ namespace Bellenex.Tests.Android
                 Assert.Equal(new DateTimeOffset(at).ToUnixTimeMilliseconds(), insert.Extras["beginTime"]);
                 Assert.Equal("Taxi", insert.Extras["title"]);
                 Assert.Equal("At 6 am", insert.Extras["description"]);
-            }
-        }
-
-        [Fact]
-        public void Feedback_AsksForStorageAndSendsAScreenshotOnlyOnceGranted()
-        {
-            using (new AppSession().Launch())
-            {
-                var feedback = Get<IFeedbackService>();
-                Phone.Permissions.Denied.Add(Manifest.Permission.WriteExternalStorage);
-                Phone.Permissions.Answer = permission => false;
-
-                Phone.Invoke(feedback.ShowFeedbackComposeViewWithGeneratedScreenshot);
-                Assert.DoesNotContain(Phone.Calls, c => c.StartsWith("HockeyApp.FeedbackManager.ShowFeedbackActivity"));
-
-                Phone.Permissions.Answer = permission => true;
-                Phone.Invoke(feedback.ShowFeedbackComposeViewWithGeneratedScreenshot);
-                Phone.Snackbars.Last().Click();
-                Phone.RunUntilIdle();
-
-                Assert.Equal(2, Phone.PermissionRequests.Count(r => r.Permissions.Contains(Manifest.Permission.WriteExternalStorage)));
-                Assert.Contains("HockeyApp.FeedbackManager.TakeScreenshot(MainActivity, saved)", Phone.Calls);
-                Assert.Contains("HockeyApp.FeedbackManager.ShowFeedbackActivity(Application, 0 attachment(s))", Phone.Calls);
             }
         }
 

@@ -36,7 +36,7 @@ namespace Bellenex.Tests.Android
         }
 
         [Fact]
-        public void Launch_WhenARationaleIsAsked_ShowsItOnTheContentViewAndStartsOnceGranted()
+        public void Launch_WhenARationaleIsAsked_ExplainsWhyAndStartsOnceGranted()
         {
             using (var session = new AppSession())
             {
@@ -45,7 +45,7 @@ namespace Bellenex.Tests.Android
 
                 session.Launch();
                 var snackbar = Phone.Snackbars.Single();
-                Assert.NotNull(snackbar.Anchor);
+                Assert.Equal(("The application needs to run at boot time.", "OK", true), (snackbar.Text, snackbar.ActionText, snackbar.Shown));
                 Assert.Empty(Phone.Crashes);
 
                 snackbar.Click();

@@ -18,13 +18,6 @@ namespace Bellenex.Tests.Api
         private static readonly Guid AssistantId = Bellenex.XForm.App.Settings.AssistantId;
         private static readonly Guid UserId = new Guid("6b1e2f47-3c8a-4d95-a0e7-52f9c4d81b36");
 
-        private static T Run<T>(Func<Task<T>> call)
-        {
-            var task = Phone.Invoke(call);
-            Phone.RunUntilIdle();
-            return task.Result;
-        }
-
         [Fact]
         public void Online_RequestsAreCreatedPagedAndAnswered()
         {
@@ -32,11 +25,11 @@ namespace Bellenex.Tests.Api
             {
                 var service = ServiceLocator.Current.GetInstance<IDataServiceRequest>();
 
-                var created = Run(() => service.CreateRequest(new CreateRequestParameters { AssistantId = AssistantId, UserId = UserId, Subject = "Taxi" }));
-                var message = Run(() => service.AddMessage(new AddMessageParameters { AssistantId = AssistantId, RequestId = created.Value.RequestId, Message = "At 6 am" }));
-                var paged = Run(() => service.GetPagedRequests(new GetRequestsParameters { AssistantId = AssistantId, UserId = UserId, PageIndex = 1, PageSize = 1 }));
-                var feedback = Run(() => service.SetRequestFeedback(new RequestFeedbackParameters { AssistantId = AssistantId, UserId = UserId, RequestId = created.Value.RequestId, FeedbackNote = 4 }));
-                var unknown = Run(() => service.GetRequest(new GetRequestParameters { AssistantId = AssistantId, RequestId = Guid.NewGuid() }));
+                var created = AppSession.Run(() => service.CreateRequest(new CreateRequestParameters { AssistantId = AssistantId, UserId = UserId, Subject = "Taxi" }));
+                var message = AppSession.Run(() => service.AddMessage(new AddMessageParameters { AssistantId = AssistantId, RequestId = created.Value.RequestId, Message = "At 6 am" }));
+                var paged = AppSession.Run(() => service.GetPagedRequests(new GetRequestsParameters { AssistantId = AssistantId, UserId = UserId, PageIndex = 1, PageSize = 1 }));
+                var feedback = AppSession.Run(() => service.SetRequestFeedback(new RequestFeedbackParameters { AssistantId = AssistantId, UserId = UserId, RequestId = created.Value.RequestId, FeedbackNote = 4 }));
+                var unknown = AppSession.Run(() => service.GetRequest(new GetRequestParameters { AssistantId = AssistantId, RequestId = Guid.NewGuid() }));
 
                 Assert.Equal("Taxi", created.Value.Object);
                 Assert.True(message.IsSuccess);
@@ -56,7 +49,7 @@ namespace Bellenex.Tests.Api
                 Phone.NetworkConnected = null;
                 var service = ServiceLocator.Current.GetInstance<IDataServiceRequest>();
 
-                var result = Run(() => service.GetRequests(new GetRequestsParameters { AssistantId = AssistantId, UserId = UserId }));
+                var result = AppSession.Run(() => service.GetRequests(new GetRequestsParameters { AssistantId = AssistantId, UserId = UserId }));
 
                 Assert.Null(result);
                 Assert.Equal("Problème de connexion", Phone.Alerts.Single().Title);

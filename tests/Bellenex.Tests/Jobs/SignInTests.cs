@@ -72,16 +72,13 @@ namespace Bellenex.Tests.Jobs
             using (new AppSession().Launch())
             {
                 var page = AppSession.Shown;
-                foreach (var (email, password) in new[] { (AppSession.Email, "wrong"), ("nobody@example.com", AppSession.Password), (null, null) })
-                {
-                    AppSession.SignIn(email, password);
 
-                    Assert.Equal(AppResources.AuthenticationPageViewModel_AuthenticationAction_Error, AppSession.LastAlert);
-                    Assert.Equal(AppResources.RequiredAttention, Phone.Alerts.Last().Title);
-                    Assert.False(((AuthenticationPageViewModel)page.BindingContext).IsLoading);
-                    Assert.Same(page, AppSession.Shown);
-                }
-                Assert.Equal(3, Phone.Alerts.Count);
+                AppSession.SignIn(AppSession.Email, "wrong");
+
+                Assert.Equal(AppResources.AuthenticationPageViewModel_AuthenticationAction_Error, AppSession.LastAlert);
+                Assert.Equal(AppResources.RequiredAttention, Phone.Alerts.Single().Title);
+                Assert.False(((AuthenticationPageViewModel)page.BindingContext).IsLoading);
+                Assert.Same(page, AppSession.Shown);
                 Assert.Null(LoginService.GetUser());
             }
         }

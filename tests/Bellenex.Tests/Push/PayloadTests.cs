@@ -37,10 +37,8 @@ namespace Bellenex.Tests.Push
             using (var session = new AppSession().Launch())
             {
                 AppSession.SignIn();
-                var created = Phone.Invoke(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
-                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" }));
-                Phone.RunUntilIdle();
-                var newer = created.Result.Value.RequestId;
+                var newer = AppSession.Run(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
+                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" })).Value.RequestId;
 
                 Deliver("Your table is booked", Seeded);
                 Assert.True(Phone.Toasts.Single(t => t.Text == "Your table is booked").Shown);
@@ -65,10 +63,8 @@ namespace Bellenex.Tests.Push
             using (new AppSession().Launch())
             {
                 AppSession.SignIn();
-                var created = Phone.Invoke(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
-                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" }));
-                Phone.RunUntilIdle();
-                var newer = created.Result.Value.RequestId;
+                var newer = AppSession.Run(() => ServiceLocator.Current.GetInstance<IDataServiceRequest>().CreateRequest(
+                    new CreateRequestParameters { AssistantId = App.Settings.AssistantId, UserId = App.Settings.UserId, Subject = "Taxi" })).Value.RequestId;
                 Phone.PressHome();
 
                 Deliver("Your table is booked", Seeded);
