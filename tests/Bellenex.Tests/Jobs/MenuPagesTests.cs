@@ -70,6 +70,23 @@ namespace Bellenex.Tests.Jobs
         }
 
         [Fact]
+        public void Menu_WithoutTheFeedbackAndClientServiceConfigs_HasNoFeedbackItemAndAnEmptyClientService()
+        {
+            using (new AppSession().Launch())
+            {
+                SignIn();
+                App.Settings.RemoteConfigs.Clear();
+
+                var menu = Phone.Invoke(() => new MenuPage());
+                AppSession.OpenMenuEntry(4);
+
+                Assert.Empty(menu.ToolbarItems);
+                Assert.Null(Assert.IsType<ClientServicePage>(AppSession.Shown).FindByName<ListView>("EntryList").ItemsSource);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
         public void Feedback_WithStorageAccess_SendsAScreenshot()
         {
             using (new AppSession().Launch())

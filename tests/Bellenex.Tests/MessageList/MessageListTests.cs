@@ -50,12 +50,15 @@ namespace Bellenex.Tests.MessageList
                 var sms = Show(new MessageViewModel { MessageType = TypesMessage.Sms, Message = "Code 1234", DateMessage = sent });
                 var location = Show(new MessageViewModel { MessageType = TypesMessage.Location, DateMessage = sent,
                     InnerObject = new MessageLocation { BusinessName = "Riverside Bistro", Details = "1 River St, London" } });
+                var namedOnly = Show(new MessageViewModel { MessageType = TypesMessage.Location, DateMessage = sent,
+                    InnerObject = new MessageLocation { BusinessName = "Riverside Bistro" } });
 
                 Assert.Equal(new[] { "On my way", "Just now" }, Texts(outgoing));
                 Assert.Equal((Color)Application.Current.Resources["COLOR_FOREGROUND_MESSAGE_ME"], ((Label)((StackLayout)outgoing).Children[0]).TextColor);
                 Assert.Equal(new[] { "Booked & paid\nEnjoy", "Just now" }, Texts(richText));
                 Assert.Equal(new[] { "Code 1234", "Just now" }, Texts(sms));
                 Assert.Equal(new[] { "Riverside Bistro", "1 River St\r\nLondon", "Just now" }, Texts(location));
+                Assert.Equal(new[] { "Riverside Bistro", null, "Just now" }, Texts(namedOnly));
             }
         }
 
@@ -77,6 +80,7 @@ namespace Bellenex.Tests.MessageList
                 Phone.Invoke(() => ((TapGestureRecognizer)file.GestureRecognizers.Single()).Command.Execute(null));
 
                 Assert.Contains("attachmentId=" + message.Attachments[0].ExtendedObjectAttachmentId, Phone.OpenedUris.Single().ToString());
+                Assert.Equal(Uri.UriSchemeHttps, Phone.OpenedUris.Single().Scheme);
             }
         }
 

@@ -7,14 +7,14 @@ namespace Bellenex.Tests.Shared
     public class NavigationParameterTests
     {
         [Fact]
-        public void SaveParameter_RejectsNullAndOverwritesAnExistingKey()
+        public void SaveParameter_RejectsNullAndKeepsAnExistingKey()
         {
             var parameter = new NavigationParameter(ParameterKeys.IdModelToLoad, 1);
 
             Assert.False(parameter.SaveParameter(ParameterKeys.Data, null));
-            Assert.True(parameter.SaveParameter(ParameterKeys.IdModelToLoad, 2));
+            Assert.False(parameter.SaveParameter(ParameterKeys.IdModelToLoad, 2));
 
-            Assert.Equal(2, parameter.GetParameter<int>(ParameterKeys.IdModelToLoad));
+            Assert.Equal(1, parameter.GetParameter<int>(ParameterKeys.IdModelToLoad));
             Assert.Null(parameter.GetParameter(ParameterKeys.Data));
             Assert.Equal(0, parameter.GetParameter<int>(ParameterKeys.PreviousPage));
         }

@@ -36,7 +36,7 @@ namespace Bellenex.Core.Models
             {
                 // Only ExtendedObjectAttachmentId goes into the URL. FileName, FileContent and
                 // FileURI are not used.
-                Device.OpenUri(new Uri($"http://attachments.example/AttachmentsService.svc/soap/GetAttachment?attachmentId={ExtendedObjectAttachmentId}&attachmentType=ExtendedObject"));
+                Device.OpenUri(new Uri($"https://attachments.example/AttachmentsService.svc/soap/GetAttachment?attachmentId={ExtendedObjectAttachmentId}&attachmentType=ExtendedObject"));
             }
             catch (Exception e)
             {

@@ -10,8 +10,8 @@ namespace Bellenex.Core.Models
         public string Details
         {
             // Each ", " becomes a line break, so "1 Main St, Paris" shows on two lines. Details
-            // must be set before it is read.
-            get { return _details.Replace(", ", "\r\n"); }
+            // never set reads null.
+            get { return _details?.Replace(", ", "\r\n"); }
             set { _details = value; }
         }
         public string BusinessName { get; set; }

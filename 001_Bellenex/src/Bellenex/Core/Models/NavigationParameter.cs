@@ -33,7 +33,7 @@ namespace Bellenex.Core.Models
 
         /// <summary>
         /// Null values are rejected with false, and an existing entry for the key is left
-        /// unchanged. A duplicate key overwrites the earlier value.
+        /// unchanged, also with false.
         /// </summary>
         public bool SaveParameter(ParameterKeys parameterKey, object value)
         {
@@ -44,7 +44,7 @@ namespace Bellenex.Core.Models
 
             if (Parameters.ContainsKey(parameterKey))
             {
-                Parameters[parameterKey] = value;
+                return false;
             }
             else
             {

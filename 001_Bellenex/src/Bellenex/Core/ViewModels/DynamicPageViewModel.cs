@@ -12,7 +12,7 @@ namespace Bellenex.Core.ViewModels
     {
         protected DynamicPageViewModel(string remoteConfigKey)
         {
-            Entries = App.Settings.RemoteConfigs.GetRemoteConfig(remoteConfigKey).Values;
+            Entries = App.Settings.RemoteConfigs.GetRemoteConfig(remoteConfigKey)?.Values;
         }
 
         public IList<RemoteConfigValue> Entries { get; }

@@ -26,14 +26,13 @@ namespace Bellenex.XForm.Views
 
         private void CheckFeedback()
         {
-            // Throws if no Boolean entry exists, because FirstOrDefault yields null, or if the
-            // value is not "true" or "false" text.
-            var isFeedback =
-                bool.Parse(
+            // No config, no Boolean entry, or a value that is not "true" or "false" text leaves
+            // the feedback entry out.
+            bool.TryParse(
                     App.Settings.RemoteConfigs.GetRemoteConfig(Constants.RemoteConfigKeys.AppFeedbackEnabled)
-                        .Values.Where(conf => conf.Type == GALVANIX.VirtualAssistant.Api.Models.RemoteConfigType.Boolean)
+                        ?.Values.Where(conf => conf.Type == GALVANIX.VirtualAssistant.Api.Models.RemoteConfigType.Boolean)
                         .FirstOrDefault()
-                        .Value);
+                        ?.Value, out var isFeedback);
 
             if (isFeedback)
             {
