@@ -66,7 +66,16 @@ namespace Bellenex.XForm.Droid
             }
             sWakeLock.Acquire();
             intent.SetClass(context, typeof(PushService));
-            context.StartService(intent);
+            try
+            {
+                context.StartService(intent);
+            }
+            catch (Exception)
+            {
+                // OnHandleIntent will not run to release it.
+                sWakeLock.Release();
+                throw;
+            }
         }
 
         #region Private Method

@@ -77,9 +77,10 @@ namespace Bellenex.XForm.Droid.Services
                 // Id 0 here too, so only the latest message stays in the tray.
                 notificationManager.Notify(0, notificationBuilder.Build());
 
-                // Throws FormatException when ids is not a Guid; this runs before the save below,
-                // so the payload is then not saved.
-                Guid identifier = Guid.Parse(ids);
+                // Ids that are no request id update nothing; the notification is shown all the same.
+                Guid identifier;
+                if (!Guid.TryParse(ids, out identifier))
+                    return;
 
                 #region DO SAVE NOW OR NEXT TIME ?
 

@@ -29,6 +29,7 @@ namespace Bellenex.XForm.Droid.Services
                 }
                 catch (Exception ex)
                 {
+                    throw;
                 }
             }
             if (response != null)
@@ -43,7 +44,6 @@ namespace Bellenex.XForm.Droid.Services
         public async Task<T> GetJsonResult<T>(string uri, object parameter)
         {
             string json = await GetJsonResult(uri, parameter);
-            // The empty string from a failed request is also passed on to be deserialized.
             return HelperJson.Deserialize<T>(json);
         }
 
@@ -66,6 +66,7 @@ namespace Bellenex.XForm.Droid.Services
                 }
                 catch (Exception ex)
                 {
+                    throw;
                 }
             }
             if (response != null)

@@ -98,7 +98,7 @@ namespace Bellenex.Tests.Android
         }
 
         [Fact]
-        public void Request_PostsTheObjectOrThePairsAndParsesTheReply_AFailedCallGivesEmpty()
+        public void Request_PostsTheObjectOrThePairsAndParsesTheReply_AFailedCallThrows()
         {
             using (var session = new AppSession().Launch())
             using (var echo = new FormEcho())
@@ -109,13 +109,13 @@ namespace Bellenex.Tests.Android
 
                 var objectPosted = AppSession.Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, new DeviceInfo { DeviceModel = "PIXEL" }));
                 var pairsPosted = AppSession.Run(() => request.GetJsonResult<Dictionary<string, string>>(echo.Url, pairs));
-                var failedText = AppSession.Run(() => request.GetJsonResult(missing, pairs));
-                var failedNumber = AppSession.Run(() => request.GetJsonResult<int>(missing, new DeviceInfo()));
+                var failedPairs = Assert.Throws<AggregateException>(() => AppSession.Run(() => request.GetJsonResult(missing, pairs)));
+                var failedObject = Assert.Throws<AggregateException>(() => AppSession.Run(() => request.GetJsonResult<int>(missing, new DeviceInfo())));
 
                 Assert.Equal("PIXEL", HelperJson.Deserialize<DeviceInfo>(objectPosted.Single(p => p.Key == nameof(DeviceInfo)).Value).DeviceModel);
                 Assert.Equal(pairs, pairsPosted.ToList());
-                Assert.Equal("", failedText);
-                Assert.Equal(0, failedNumber);
+                Assert.IsType<WebException>(failedPairs.InnerException);
+                Assert.IsType<WebException>(failedObject.InnerException);
             }
         }
 

@@ -58,6 +58,29 @@ namespace Bellenex.Tests.Push
         }
 
         [Fact]
+        public void GcmMessage_WithoutARequestId_ToastsOrNotifiesAndUpdatesNothing()
+        {
+            using (new AppSession().Launch())
+            {
+                AppSession.SignIn();
+
+                Phone.DeliverGcmMessage("/topics/user", new Dictionary<string, string> { ["message"] = "Welcome" });
+                Phone.RunUntilIdle();
+                Phone.PressHome();
+                Phone.DeliverGcmMessage("/topics/user", new Dictionary<string, string> { ["message"] = "Your taxi is booked", ["ids"] = "42" });
+                Phone.RunUntilIdle();
+                Assert.Equal("Your taxi is booked", Phone.Tray.Values.Single().Text);
+                Phone.Tray.Values.Single().Tap();
+                Phone.RunUntilIdle();
+
+                Assert.True(Phone.Toasts.Single(t => t.Text == "Welcome").Shown);
+                Assert.Empty(DemandIds);
+                Assert.Empty(new Settings().PendingPayloads);
+                Assert.Empty(Phone.Crashes);
+            }
+        }
+
+        [Fact]
         public void GcmMessages_InTheBackgroundWithAnEmptyList_AreQueuedAndAppliedWhenTheNotificationBringsTheAppBack()
         {
             using (new AppSession().Launch())

@@ -27,9 +27,10 @@ namespace Bellenex.Core.ViewModels
             Demands = Storage.LoadData<List<DemandViewModel>>(DemandsKey) ?? new List<DemandViewModel>();
             ApplyPendingPayloads();
 
-            // "ticks:ids" from the push listener while the app runs.
+            // "ticks:ids" from the push listener while the app runs; ids that are no request id
+            // update nothing.
             MessagingCenter.Subscribe<App, string>(this, Messages.IncomingPayloadReceivedInternal,
-                (app, payload) => OnUpdatedRequest(Guid.Parse(payload.Split(':')[1])));
+                (app, payload) => { if (Guid.TryParse(payload.Split(':')[1], out var id)) OnUpdatedRequest(id); });
             // A notification's JSON handed on by the activity it opened.
             MessagingCenter.Subscribe<App, string>(this, Messages.IncomingPayloadReceived,
                 (app, payload) => OnUpdatedRequest(Guid.Parse(HelperJson.Deserialize<NotificationPush>(payload).Id.ToString())));
