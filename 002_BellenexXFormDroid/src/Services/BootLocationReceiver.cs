@@ -16,11 +16,11 @@ namespace Bellenex.XForm.Droid.Services
 
         // On boot, starts the token service so a registration token is fetched again without
         // opening the app.
-        public override void OnReceive(Context context, Intent iIntent)
+        public override void OnReceive(Context context, Intent intent)
         {
-            Intent i = new Intent(context, typeof(PushService));
-            i.AddFlags(ActivityFlags.NewTask);
-            context.StartService(i);
+            Intent serviceIntent = new Intent(context, typeof(PushService));
+            serviceIntent.AddFlags(ActivityFlags.NewTask);
+            context.StartService(serviceIntent);
         }
     }
 }

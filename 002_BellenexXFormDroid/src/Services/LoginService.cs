@@ -28,8 +28,7 @@ namespace Bellenex.XForm.Droid.Services
             if (account == null)
                 return null;
 
-            User user = JsonConvert.DeserializeObject<User>(account.Properties["User"]);
-            return user;
+            return JsonConvert.DeserializeObject<User>(account.Properties["User"]);
         }
 
         public void Logout()

@@ -14,7 +14,7 @@ namespace Bellenex.XForm.Droid.Services
     class PushService : IntentService
     {
         private static readonly object Locker = new object();
-        public PushService() : base(String.Format("{0}", nameof(PushService))) { }
+        public PushService() : base(nameof(PushService)) { }
 
         protected override void OnHandleIntent(Intent intent)
         {

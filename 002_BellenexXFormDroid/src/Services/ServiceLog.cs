@@ -17,7 +17,7 @@ namespace Bellenex.XForm.Droid.Services
 
         public void LogInsight(string text, object parameters = null)
         {
-            string key = $"{text}\n=> ";
+            string message = $"{text}\n=> ";
             // Matches only the exact type; a subclass of Exception takes the "called without
             // param" branch.
             if (typeof(Exception) == parameters?.GetType())
@@ -25,7 +25,7 @@ namespace Bellenex.XForm.Droid.Services
                 Exception exception = parameters as Exception;
                 if (exception != null)
                 {
-                    key += exception.ToString();
+                    message += exception.ToString();
                 }
             }
             else if (typeof(Dictionary<string, string>) == parameters?.GetType())
@@ -33,14 +33,14 @@ namespace Bellenex.XForm.Droid.Services
                 Dictionary<string, string> dictionary = parameters as Dictionary<string, string>;
                 if (dictionary != null)
                 {
-                    key += string.Join(", ", dictionary);
+                    message += string.Join(", ", dictionary);
                 }
             }
             else
             {
-                key += "called without param";
+                message += "called without param";
             }
-            Android.Util.Log.Debug("Bellenex", key);
+            Android.Util.Log.Debug("Bellenex", message);
         }
 
         public void LogRemote(string text)

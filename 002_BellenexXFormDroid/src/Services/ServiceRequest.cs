@@ -23,9 +23,7 @@ namespace Bellenex.XForm.Droid.Services
                     // type, e.g. a User object is posted as User=<json>.
                     param.Add(parameter.GetType().Name, HelperJson.Serialize(parameter));
 
-                    var data = await client.UploadValuesTaskAsync(uri, param);
-                    
-                    response = data;
+                    response = await client.UploadValuesTaskAsync(uri, param);
                 }
                 catch (Exception ex)
                 {
@@ -34,9 +32,7 @@ namespace Bellenex.XForm.Droid.Services
             }
             if (response != null)
             {
-                var json = Encoding.UTF8.GetString(response, 0, response.Length);
-
-                return json;
+                return Encoding.UTF8.GetString(response, 0, response.Length);
             }
             return string.Empty;   
         }
@@ -60,9 +56,7 @@ namespace Bellenex.XForm.Droid.Services
                         param.Add(item.Key, item.Value);
                     }
 
-                    var data = await client.UploadValuesTaskAsync(uri, param);
-
-                    response = data;
+                    response = await client.UploadValuesTaskAsync(uri, param);
                 }
                 catch (Exception ex)
                 {
