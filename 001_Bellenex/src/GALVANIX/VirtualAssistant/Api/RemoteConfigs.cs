@@ -116,7 +116,7 @@ namespace GALVANIX.VirtualAssistant.Api
             cancellationToken.ThrowIfCancellationRequested();
             // The token is passed to SendAsync as well, so a cancel during the send aborts it and
             // not only the checks between steps.
-            HttpResponseMessage _httpResponse = await Client.HttpClient.SendAsync(_httpRequest, cancellationToken).ConfigureAwait(false);;
+            HttpResponseMessage _httpResponse = await Client.HttpClient.SendAsync(_httpRequest, cancellationToken).ConfigureAwait(false);
             if (shouldTrace)
             {
                 Microsoft.Rest.ServiceClientTracing.ReceiveResponse(invocationId, _httpResponse);
@@ -243,7 +243,7 @@ namespace GALVANIX.VirtualAssistant.Api
                 Microsoft.Rest.ServiceClientTracing.SendRequest(invocationId, _httpRequest);
             }
             cancellationToken.ThrowIfCancellationRequested();
-            HttpResponseMessage _httpResponse = await Client.HttpClient.SendAsync(_httpRequest, cancellationToken).ConfigureAwait(false);;
+            HttpResponseMessage _httpResponse = await Client.HttpClient.SendAsync(_httpRequest, cancellationToken).ConfigureAwait(false);
             if (shouldTrace)
             {
                 Microsoft.Rest.ServiceClientTracing.ReceiveResponse(invocationId, _httpResponse);

@@ -125,7 +125,7 @@ namespace GALVANIX.VirtualAssistant.Api
             string _requestContent = null;
             // Indented output adds whitespace only. The server receives the same JSON values
             // either way.
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             // StringContent defaults to text/plain with a UTF-8 charset. Parsing a bare
             // "application/json" replaces the whole header, so the charset parameter is dropped
@@ -264,7 +264,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -387,7 +387,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -507,7 +507,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -627,7 +627,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -747,7 +747,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -867,7 +867,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -988,7 +988,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -1108,7 +1108,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
@@ -1228,7 +1228,7 @@ namespace GALVANIX.VirtualAssistant.Api
             }
             // Serialize Request
             string _requestContent = null;
-            _requestContent = ((JToken)parameters.SerializeJson(null)).ToString(Newtonsoft.Json.Formatting.Indented);
+            _requestContent = parameters.SerializeJson(null).ToString(Newtonsoft.Json.Formatting.Indented);
             _httpRequest.Content = new StringContent(_requestContent, System.Text.Encoding.UTF8);
             _httpRequest.Content.Headers.ContentType =
                 System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");

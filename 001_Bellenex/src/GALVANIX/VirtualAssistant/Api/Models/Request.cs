@@ -46,13 +46,13 @@ namespace GALVANIX.VirtualAssistant.Api.Models
             {
                 // Selects the entries with FromUserToAgent false, which are the ones not sent by
                 // the user.
-                var userMessages = Messages.Where(message => !message.FromUserToAgent).ToList();
-                if (userMessages.Any())
+                var agentMessages = Messages.Where(message => !message.FromUserToAgent).ToList();
+                if (agentMessages.Any())
                 {
                     // When such entries exist, the latest of them wins, even if a user message is
                     // newer. For example, an agent entry at 10:00 and a user entry at 11:00 give
                     // 10:00.
-                    return userMessages.Max(message => message.CreationDate);
+                    return agentMessages.Max(message => message.CreationDate);
                 }
                 if (Messages.Any())
                 {
