@@ -24,22 +24,22 @@ namespace Bellenex.XForm
 
 		protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
 		{
-			MessageAttachment message = item as MessageAttachment;
+			MessageAttachment attachment = item as MessageAttachment;
 
-			if(message == null)
+			if(attachment == null)
 			{
 				// Non-attachment items get no template.
 				return null;
 			}
 
-			if(string.IsNullOrEmpty(message.FileName))
+			if(string.IsNullOrEmpty(attachment.FileName))
 			{
 				return DefaultTemplate;
 			}
 
 			// Lower-casing makes "PHOTO.JPG" match ".jpg"; a name without extension yields "" and
 			// falls to the default.
-			var ext = Path.GetExtension(message.FileName).ToLower();
+			var ext = Path.GetExtension(attachment.FileName).ToLower();
 
 			switch (ext)
 			{

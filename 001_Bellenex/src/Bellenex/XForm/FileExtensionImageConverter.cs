@@ -14,14 +14,14 @@ namespace Bellenex.XForm
 	{
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			MessageAttachment message = value as MessageAttachment;
+			MessageAttachment attachment = value as MessageAttachment;
 
-			if (message == null)
+			if (attachment == null)
 			{
 				return null;
 			}
 
-			if (string.IsNullOrEmpty(message.FileName))
+			if (string.IsNullOrEmpty(attachment.FileName))
 			{
 				// Attachments without a file name show the same generic file icon as unknown
 				// extensions.
@@ -29,7 +29,7 @@ namespace Bellenex.XForm
 			}
 
 			// Example: "Report.XLSX" gives ".xlsx" and the Excel icon.
-			var extension = Path.GetExtension(message.FileName).ToLower();
+			var extension = Path.GetExtension(attachment.FileName).ToLower();
 
 			switch (extension)
 			{

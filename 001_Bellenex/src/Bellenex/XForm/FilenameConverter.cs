@@ -13,22 +13,22 @@ namespace Bellenex.XForm
 	{
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			MessageAttachment message = value as MessageAttachment;
+			MessageAttachment attachment = value as MessageAttachment;
 
-			if (message == null)
+			if (attachment == null)
 			{
 				return null;
 			}
 
-			if (string.IsNullOrEmpty(message.FileName))
+			if (string.IsNullOrEmpty(attachment.FileName))
 			{
 				// Unlike the icon converter, an empty file name shows no text rather than a
 				// fallback.
 				return null;
 			}
 
-			var extension = Path.GetExtension(message.FileName).ToLower();
-			var withoutExtension = Path.GetFileNameWithoutExtension(message.FileName);
+			var extension = Path.GetExtension(attachment.FileName).ToLower();
+			var withoutExtension = Path.GetFileNameWithoutExtension(attachment.FileName);
 
 			switch (extension)
 			{

@@ -38,9 +38,8 @@ namespace Bellenex.Core.Models
                 // FileURI are not used.
                 Device.OpenUri(new Uri($"https://attachments.example/AttachmentsService.svc/soap/GetAttachment?attachmentId={ExtendedObjectAttachmentId}&attachmentType=ExtendedObject"));
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var err = e.Message;
             }
         }
 

@@ -73,8 +73,7 @@ namespace Bellenex.Core.ViewModels
 
         private async void ResetPasswordAction()
         {
-            await Task.FromResult(true);
-            await ServiceNavigation.PushAsync<IPasswordForgottenPage>((NavigationParameter)null, false);
+            await ServiceNavigation.PushAsync<IPasswordForgottenPage>(null, false);
         }
 
         private async void AuthenticationAction()
@@ -128,7 +127,7 @@ namespace Bellenex.Core.ViewModels
                 case "French": locale = new System.Globalization.CultureInfo("fr"); break;
                 default: locale = new System.Globalization.CultureInfo("en"); break;
             }
-            CommonServiceLocator.ServiceLocator.Current.GetInstance<Bellenex.Core.Services.ILocalizationService>().SetLocale(locale);
+            CommonServiceLocator.ServiceLocator.Current.GetInstance<ILocalizationService>().SetLocale(locale);
         }
 
         /// <summary>
@@ -137,9 +136,7 @@ namespace Bellenex.Core.ViewModels
         /// </summary>
         public async Task NavigateToSuccessPage()
         {
-            var container = XForm.App.Current.DependencyRegistrator;
-
-            Xamarin.Forms.Application.Current.MainPage = new LoadingPage(container);
+            Xamarin.Forms.Application.Current.MainPage = new LoadingPage(XForm.App.Current.DependencyRegistrator);
         }
     }
 }

@@ -48,9 +48,9 @@ namespace Bellenex.Core.ViewModels
         /// </summary>
         public void ApplyPendingPayloads()
         {
-            foreach (var ids in App.Settings.PendingPayloads.ToList())
+            foreach (var id in App.Settings.PendingPayloads.ToList())
             {
-                OnUpdatedRequest(Guid.Parse(ids));
+                OnUpdatedRequest(Guid.Parse(id));
             }
             App.Settings.PendingPayloads = new List<string>();
         }

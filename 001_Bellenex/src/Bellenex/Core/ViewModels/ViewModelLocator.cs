@@ -22,7 +22,7 @@ namespace Bellenex.Core.ViewModels
     /// </para>
     /// <code>
     /// &lt;Application.Resources&gt;
-    ///     &lt;vm:ViewModelLocator xmlns:vm="clr-namespace:GalaSoft.MvvmLight"
+    ///     &lt;vm:ViewModelLocator xmlns:vm="clr-namespace:Bellenex.Core.ViewModels"
     ///                                  x:Key="Locator" /&gt;
     /// &lt;/Application.Resources&gt;
     /// </code>

@@ -34,9 +34,9 @@ namespace Bellenex.XForm.DataServices
         {
             // Warns the user before giving up, so an offline call shows an alert rather than
             // throwing.
-            if (!this.ServiceNetwork.IsConnected())
+            if (!ServiceNetwork.IsConnected())
             {
-                await this.ServiceDialog.ShowMessage("Aucune connexion détéctée", "Problème de connexion");
+                await ServiceDialog.ShowMessage("Aucune connexion détéctée", "Problème de connexion");
                 return default(T);
 
             }
@@ -45,7 +45,7 @@ namespace Bellenex.XForm.DataServices
 
             // A network failure here throws out of this method instead of returning default(T).
             var response = await _clientHttp.PostAsync(url, content);
-            this.ServiceLog.Log($"Call to : {url} : {response.StatusCode}");
+            ServiceLog.Log($"Call to : {url} : {response.StatusCode}");
             if (response != null)
             {
                 // Blocks on the body read inside an async method; the body is read even when the

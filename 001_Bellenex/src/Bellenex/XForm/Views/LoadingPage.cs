@@ -12,7 +12,7 @@ namespace Bellenex.XForm.Views
     /// </summary>
     public class LoadingPage : ContentPage
     {
-        public LoadingPage(DependencyRegistratorBase container)
+        public LoadingPage(DependencyRegistratorBase registrator)
         {
             Content = new ActivityIndicator { IsRunning = true, VerticalOptions = LayoutOptions.Center };
             // The demand list loads now and follows the pushes from then on, also the payload of
